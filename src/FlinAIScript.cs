@@ -168,7 +168,7 @@ public class FlinAIScript : MonoBehaviour
                 }
                 else if (AttackIndex >= 7)
                 {
-                    anim.SetBool("CanHairAttck", true);
+                    anim.SetBool("CanHairAttack", true);
                     StartCoroutine(ResetAttack());
                 }
 

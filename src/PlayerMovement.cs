@@ -120,7 +120,7 @@ public class PlayerMovement : MonoBehaviour
 		nav = GetComponent<NavMeshAgent>();
 
         pAttributes = GetComponent<PlayerAttributes>();
-        EnemyCount = gm.CountBadEnemy + gm.CountBadEnemy;
+        EnemyCount = gm.CountGoodEnemy + gm.CountBadEnemy;
     }
 
 
@@ -1194,7 +1194,7 @@ public class PlayerMovement : MonoBehaviour
 	
 	{
 		
-		if(Other.gameObject.tag == "GoodEnemy" || Other.gameObject.tag == "BadEnemy" || Other.gameObject.tag == "Bilu" || Other.gameObject.tag == "Flin" || Other.gameObject.tag == "EnemyLvl2" || Other.gameObject.tag == "Vulkan" || Other.gameObject.tag == "Geopardo" || Other.gameObject.tag == "Dazbog"  || Other.gameObject.tag == "Enemy"  || Other.gameObject.tag == "Guena"  || Other.gameObject.tag == "Asmodeous"  || Other.gameObject.tag == "Tani"  )
+		if(Other.gameObject.tag == "GoodEnemy" || Other.gameObject.tag == "BadEnemy" || Other.gameObject.tag == "Bilu" || Other.gameObject.tag == "Flin" || Other.gameObject.tag == "EnemyLevel2" || Other.gameObject.tag == "Vulkan" || Other.gameObject.tag == "Geopardo" || Other.gameObject.tag == "Dazbog"  || Other.gameObject.tag == "Enemy"  || Other.gameObject.tag == "Guena"  || Other.gameObject.tag == "Asmodeous"  || Other.gameObject.tag == "Tani"  )
 		{
 			
 		    // Any listed tag leaving empties the whole list, not only that object. Enemies still

@@ -1,8 +1,8 @@
-using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Every test starts from an empty scene with a fresh save, as a new play session does.</summary>
+/// <summary>Every test starts from an empty scene with a fresh save, as a new play session does,
+/// and plays the host's part: trigger contacts and animator states.</summary>
 [Collection("Engine")]
 public abstract class SceneTest
 {
@@ -22,13 +22,64 @@ public abstract class SceneTest
 
 	/// <summary>Delivers a trigger contact the way the physics engine would, to every script of the
 	/// receiver.</summary>
-	protected static void Touch(Component receiver, string message, Component other)
-	{
-		receiver.gameObject.SendMessage(message, other.GetComponent<Collider>() ?? other.gameObject.AddComponent<SphereCollider>());
-	}
-
 	protected static void Touch(GameObject receiver, string message, GameObject other)
 	{
 		receiver.SendMessage(message, other.GetComponent<Collider>() ?? other.AddComponent<SphereCollider>());
+	}
+
+	/// <summary>Plays a state on the object's animator, as its controller would.</summary>
+	protected static void Play(GameObject animated, string state)
+	{
+		animated.GetComponent<Animator>().Play(state);
+	}
+
+	protected static bool Flag(GameObject animated, string name)
+	{
+		return animated.GetComponent<Animator>().GetBool(name);
+	}
+
+	/// <summary>An enemy body: tag, a hidden first child (the talk or cinematic part), trigger,
+	/// animator in Idle and navigation agent.</summary>
+	protected static GameObject Enemy(string tag, float x = 1f)
+	{
+		GameObject enemy = Make(tag, tag);
+		enemy.transform.position = new Vector3(x, 0, 0);
+		Make("Part", "Untagged", enemy).SetActive(false);
+		enemy.AddComponent<SphereCollider>();
+		enemy.AddComponent<Animator>().Play("Idle");
+		enemy.AddComponent<NavMeshAgent>();
+		return enemy;
+	}
+
+	protected static EnemyHealth Health(GameObject enemy, float health = 200f)
+	{
+		EnemyHealth script = enemy.AddComponent<EnemyHealth>();
+		script.Health = health;
+		script.HealthBar = Lvl1Scene.Bar("EnemyBar", 1f);
+		script.FullHealthBar = script.HealthBar.gameObject;
+		script.HealthFactor = 1f;
+		return script;
+	}
+
+	protected static GameObject CoinPrefab()
+	{
+		GameObject coin = Engine.Prefab("Coin");
+		coin.tag = "Coin";
+		return coin;
+	}
+
+	protected static int Coins()
+	{
+		return GameObject.FindGameObjectsWithTag("Coin").Length;
+	}
+
+	/// <summary>One swing of the player: the attack state plays while the enemy is in the trigger,
+	/// then the animator returns to Idle.</summary>
+	protected static void Swing(Lvl1Scene scene, GameObject enemy, string state = "Attack1")
+	{
+		scene.PlayerAnimator.Play(state);
+		Touch(scene.Player, "OnTriggerStay", enemy);
+		scene.PlayerAnimator.Play("Idle");
+		Engine.Frames(1);
 	}
 }

@@ -125,7 +125,7 @@ namespace UnityEngine
 				MethodInfo method = Engine.FindMethod(script.GetType(), methodName);
 				if (method == null)
 					continue;
-				method.Invoke(script, method.GetParameters().Length == 0 ? null : new[] { value });
+				Engine.CallOn(script, method, method.GetParameters().Length == 0 ? null : new[] { value });
 			}
 		}
 
