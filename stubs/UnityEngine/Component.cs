@@ -48,6 +48,7 @@ namespace UnityEngine
 			get => isEnabled;
 			set
 			{
+				CheckAlive();
 				isEnabled = value;
 				Engine.Refresh(gameObject);
 			}
