@@ -39,15 +39,15 @@ public class GMlv3 : MonoBehaviour
 			Barrier2.SetActive(true);
 		}
 
-		// The portal is turned off only when Dazbog is gone and no "Enemy" objects remain;
-		// otherwise it is forced on.
+		// The portal opens once Dazbog is gone and no "Enemy" objects remain, and stays shut
+		// before.
 		if(GameObject.FindGameObjectWithTag ("Dazbog") == null && Enemies.Length <= 0)
 		{
-			NextLevelPortal.SetActive(false);
+			NextLevelPortal.SetActive(true);
 		}
 		else
 		{
-			NextLevelPortal.SetActive(true);
+			NextLevelPortal.SetActive(false);
 		}
 
 		// Time scale follows the pause flag every frame, 0 while paused and 1 otherwise.

@@ -13,6 +13,9 @@ public abstract class SceneTest
 		GMLevel6.EnemiesKilledCount = 0;
 		GMLevel8.PlayCinematic2 = false;
 		StartTour.IsRunning = false;
+		StartTour.CinematicPlayed = false;
+		StartTourLv2.IsRunning = false;
+		StartTourLv2.CinematicPlayed = false;
 	}
 
 	protected static GameObject Make(string name, string tag = "Untagged", GameObject parent = null)
