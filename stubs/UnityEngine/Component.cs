@@ -2,6 +2,7 @@
 // coroutines, Invoke and InvokeRepeating. The engine loop in Engine.cs calls the scripts.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine
@@ -61,6 +62,16 @@ namespace UnityEngine
 	{
 		internal bool awoken, wasLive, started;
 
+		internal readonly List<Coroutine> running = new List<Coroutine>();
+
+		/// <summary>Ends this script's coroutines; the frame loop drops them.</summary>
+		internal void StopRunning()
+		{
+			foreach (Coroutine coroutine in running)
+				coroutine.done = true;
+			running.Clear();
+		}
+
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			var coroutine = new Coroutine(this, routine);
@@ -70,6 +81,7 @@ namespace UnityEngine
 				return coroutine;
 			}
 			Engine.coroutines.Add(coroutine);
+			running.Add(coroutine);
 			coroutine.Step();
 			return coroutine;
 		}
@@ -114,6 +126,7 @@ namespace UnityEngine
 			if (!routine.MoveNext())
 			{
 				done = true;
+				owner.running.Remove(this);
 				return;
 			}
 			resumeFrame = Engine.frame + 1;
