@@ -157,9 +157,10 @@ public class UltraUpgradeScript : MonoBehaviour
 
 
     /// <summary>
-    /// Private, with no balance or ownership check. A repeat call charges the price again.
+    /// Public so that the buy button can call it. It has no balance or ownership check, so a
+    /// repeat call charges the price again.
     /// </summary>
-    void OnBuyPressed()
+    public void OnBuyPressed()
     {   
         switch (SControl.currentValue)
         {

@@ -1,4 +1,6 @@
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Every test starts from an empty scene with a fresh save, as a new play session does,
@@ -84,5 +86,22 @@ public abstract class SceneTest
 		Touch(scene.Player, "OnTriggerStay", enemy);
 		scene.PlayerAnimator.Play("Idle");
 		Engine.Frames(1);
+	}
+
+	/// <summary>Gives every unset UI or object field of a screen script its own object, as the
+	/// scene's canvas would.</summary>
+	protected static T Wired<T>(string name = null) where T : Component
+	{
+		T script = Make(name ?? typeof(T).Name).AddComponent<T>();
+		foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+		{
+			if (field.GetValue(script) != null)
+				continue;
+			if (field.FieldType == typeof(GameObject))
+				field.SetValue(script, Make(field.Name));
+			else if (typeof(Behaviour).IsAssignableFrom(field.FieldType) && field.FieldType.Namespace == "UnityEngine.UI")
+				field.SetValue(script, Make(field.Name).AddComponent(field.FieldType));
+		}
+		return script;
 	}
 }
