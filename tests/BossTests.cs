@@ -120,11 +120,7 @@ public class BossTests : SceneTest
 		EnemyHealth health = Health(body, 500f);
 		DazbogAI dazbog = body.AddComponent<DazbogAI>();
 		dazbog.PlayerTarget = scene.Player;
-		Engine.Seconds(1f);
-		Assert.Equal(10f, body.transform.position.x);
-		dazbog.CanChase = true;
-		Engine.Seconds(1f);
-		Assert.InRange(body.transform.position.x, 7.9f, 8.1f);
+		WaitsThenChases(dazbog, () => dazbog.CanChase = true, 8f);
 
 		Touch(body, "OnTriggerEnter", scene.Player);
 		Play(body, "Attack1");

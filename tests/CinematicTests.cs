@@ -4,13 +4,6 @@ using Xunit;
 
 public class CinematicTests : SceneTest
 {
-	static GameObject Hidden(string name)
-	{
-		GameObject gameObject = Make(name);
-		gameObject.SetActive(false);
-		return gameObject;
-	}
-
 	[Fact]
 	public void AswathamaWalksToHisMarkWhileTheCameraZoomsThenStartsTheDialogue()
 	{

@@ -115,11 +115,6 @@ public class LevelManagerTests : SceneTest
 		return objects;
 	}
 
-	static GameObject Closed(string name)
-	{
-		return Make(name);
-	}
-
 	static void Remove(GameObject[] objects, int from, int to)
 	{
 		for (int i = from; i < to; i++)
@@ -135,11 +130,11 @@ public class LevelManagerTests : SceneTest
 		GMlevel2 manager = Make("GM2").AddComponent<GMlevel2>();
 		manager.ButtonScriptGameobject = scene.Buttons.gameObject;
 		manager.Flowchart2 = Make("Flowchart2").AddComponent<Fungus.Flowchart>();
-		manager.Barrier1 = Closed("B1");
-		manager.Barrier2 = Closed("B2");
-		manager.Barrier3 = Closed("B3");
-		manager.Barrier4 = Closed("B4");
-		manager.StageBarrier = Closed("Stage");
+		manager.Barrier1 = Make("B1");
+		manager.Barrier2 = Make("B2");
+		manager.Barrier3 = Make("B3");
+		manager.Barrier4 = Make("B4");
+		manager.StageBarrier = Make("Stage");
 		manager.DazbogCamera = Make("DazbogCamera");
 		manager.KatCamera = Make("KatCamera");
 		manager.KatCamera.SetActive(false);
@@ -195,8 +190,8 @@ public class LevelManagerTests : SceneTest
 		Lvl1Scene scene = Lvl1Scene.Build("Lvl3");
 		GMlv3 manager = Make("GM3").AddComponent<GMlv3>();
 		manager.ButtonScriptsGameobject = scene.Buttons.gameObject;
-		manager.Barrier1 = Closed("B1");
-		manager.Barrier2 = Closed("B2");
+		manager.Barrier1 = Make("B1");
+		manager.Barrier2 = Make("B2");
 		manager.NextLevelPortal = Make("Portal");
 		manager.NextLevelPortal.SetActive(false);
 		manager.DazCamera = Make("DazCamera");
@@ -255,8 +250,8 @@ public class LevelManagerTests : SceneTest
 		Lvl1Scene scene = Lvl1Scene.Build("Lvl4");
 		GMlv4 manager = Make("GM4").AddComponent<GMlv4>();
 		manager.ButtonScriptsGameobject = scene.Buttons.gameObject;
-		manager.Barrier1 = Closed("B1");
-		manager.Barrier2 = Closed("B2");
+		manager.Barrier1 = Make("B1");
+		manager.Barrier2 = Make("B2");
 		manager.ZakCam2 = Make("ZakCam2");
 		manager.ZakCam2.SetActive(false);
 		manager.Zahak = Make("Zahak");
@@ -288,8 +283,8 @@ public class LevelManagerTests : SceneTest
 		Lvl1Scene scene = Lvl1Scene.Build("Lvl5");
 		GMLevel5 level5 = Make("GM5").AddComponent<GMLevel5>();
 		level5.ButtonScriptsGameobject = scene.Buttons.gameObject;
-		level5.Barrier1 = Closed("B1");
-		level5.Barrier2 = Closed("B2");
+		level5.Barrier1 = Make("B1");
+		level5.Barrier2 = Make("B2");
 		GameObject[] soldiers = Tagged("Enemy", 10);
 		Engine.Frames(2);
 		Assert.True(level5.Barrier1.activeSelf);
@@ -307,9 +302,9 @@ public class LevelManagerTests : SceneTest
 		Engine.Set(scene.Movement, "GuenaRef", guena);
 		GMLevel6 level6 = Make("GM6").AddComponent<GMLevel6>();
 		level6.ButtonScriptGameObject = scene.Buttons.gameObject;
-		level6.Barrier1 = Closed("B1");
-		level6.Barrier2 = Closed("B2");
-		level6.Barrier3 = Closed("B3");
+		level6.Barrier1 = Make("B1");
+		level6.Barrier2 = Make("B2");
+		level6.Barrier3 = Make("B3");
 		level6.NextLevelPortal = Make("Portal");
 		level6.NextLevelPortal.SetActive(false);
 		Engine.Frames(1);

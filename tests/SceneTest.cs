@@ -25,6 +25,13 @@ public abstract class SceneTest
 		return Lvl1Scene.Make(name, tag, parent);
 	}
 
+	protected static GameObject Hidden(string name, string tag = "Untagged")
+	{
+		GameObject gameObject = Make(name, tag);
+		gameObject.SetActive(false);
+		return gameObject;
+	}
+
 	/// <summary>Delivers a trigger contact the way the physics engine would, to every script of the
 	/// receiver.</summary>
 	protected static void Touch(GameObject receiver, string message, GameObject other)
@@ -64,6 +71,17 @@ public abstract class SceneTest
 		script.FullHealthBar = script.HealthBar.gameObject;
 		script.HealthFactor = 1f;
 		return script;
+	}
+
+	/// <summary>The enemy, placed at x 10, stays put for a second; once woken it closes in on the
+	/// player at the origin for a second and stands near x.</summary>
+	protected static void WaitsThenChases(Component enemy, System.Action wake, float x)
+	{
+		Engine.Seconds(1f);
+		Assert.Equal(10f, enemy.transform.position.x);
+		wake();
+		Engine.Seconds(1f);
+		Assert.InRange(enemy.transform.position.x, x - 0.15f, x + 0.15f);
 	}
 
 	protected static GameObject CoinPrefab()

@@ -9,11 +9,7 @@ public class SoldierTests : SceneTest
 		Lvl1Scene scene = Lvl1Scene.Build();
 		SoldierAI soldier = scene.Soldier("BadEnemy", new Vector3(10, 0, 0));
 		Engine.Frames(1);
-		Engine.Seconds(1f);
-		Assert.Equal(10f, soldier.transform.position.x);
-		soldier.KatiyaEncountred = true;
-		Engine.Seconds(1f);
-		Assert.InRange(soldier.transform.position.x, 7.4f, 7.6f);
+		WaitsThenChases(soldier, () => soldier.KatiyaEncountred = true, 7.5f);
 		Assert.True(Flag(soldier.gameObject, "CanJog"));
 
 		Touch(soldier.gameObject, "OnTriggerEnter", scene.Player);
@@ -56,6 +52,23 @@ public class SoldierTests : SceneTest
 		Assert.Equal(0, soldier.a);
 	}
 
+	/// <summary>A swing at a blocking player does nothing; the next swing, after Idle, hits once
+	/// however long the contact lasts.</summary>
+	static void BlockedThenHit(Lvl1Scene scene, GameObject soldier, string attack)
+	{
+		Play(soldier, attack);
+		scene.Movement.StartBlocking();
+		Touch(soldier, "OnTriggerStay", scene.Player);
+		Assert.Equal(1f, scene.Attributes.AmountHealth);
+		scene.Movement.StopBlocking();
+		Play(soldier, "Idle");
+		Engine.Frames(1);
+		Play(soldier, attack);
+		Touch(soldier, "OnTriggerStay", scene.Player);
+		Touch(soldier, "OnTriggerStay", scene.Player);
+		Assert.Equal(0.95f, scene.Attributes.AmountHealth, 3);
+	}
+
 	static T Soldier<T>(Lvl1Scene scene, string tag, out EnemyHealth health, float x = 1f) where T : Component
 	{
 		GameObject body = Enemy(tag, x);
@@ -80,18 +93,7 @@ public class SoldierTests : SceneTest
 		Play(soldier.gameObject, "Attack");
 		Engine.Frames(1);
 		Assert.True(soldier.HasAttacked);
-		scene.Movement.StartBlocking();
-		Touch(soldier.gameObject, "OnTriggerStay", scene.Player);
-		Assert.Equal(1f, scene.Attributes.AmountHealth);
-		Touch(soldier.gameObject, "OnTriggerStay", scene.Player);
-		Assert.Equal(1f, scene.Attributes.AmountHealth);
-		scene.Movement.StopBlocking();
-		Play(soldier.gameObject, "Idle");
-		Engine.Frames(1);
-		Play(soldier.gameObject, "Attack");
-		Touch(soldier.gameObject, "OnTriggerStay", scene.Player);
-		Touch(soldier.gameObject, "OnTriggerStay", scene.Player);
-		Assert.Equal(0.95f, scene.Attributes.AmountHealth, 3);
+		BlockedThenHit(scene, soldier.gameObject, "Attack");
 
 		soldier.gameObject.SendMessage("OnTriggerExit");
 		Play(soldier.gameObject, "Walk");
@@ -118,17 +120,7 @@ public class SoldierTests : SceneTest
 		soldier.CoinPrefab = CoinPrefab();
 		Engine.Frames(1);
 		Touch(soldier.gameObject, "OnTriggerEnter", scene.Player);
-		Play(soldier.gameObject, "Attack");
-		scene.Movement.StartBlocking();
-		Touch(soldier.gameObject, "OnTriggerStay", scene.Player);
-		Assert.Equal(1f, scene.Attributes.AmountHealth);
-		scene.Movement.StopBlocking();
-		Play(soldier.gameObject, "Idle");
-		Engine.Frames(1);
-		Play(soldier.gameObject, "Attack");
-		Touch(soldier.gameObject, "OnTriggerStay", scene.Player);
-		Touch(soldier.gameObject, "OnTriggerStay", scene.Player);
-		Assert.Equal(0.95f, scene.Attributes.AmountHealth, 3);
+		BlockedThenHit(scene, soldier.gameObject, "Attack");
 
 		Touch(soldier.gameObject, "OnTriggerExit", scene.Player);
 		scene.Player.transform.position = new Vector3(-10, 0, 0);
@@ -158,16 +150,7 @@ public class SoldierTests : SceneTest
 		Touch(soldier.gameObject, "OnTriggerEnter", scene.Player);
 		Engine.Frames(1);
 		Assert.True(Flag(soldier.gameObject, "CanAttack"));
-		Play(soldier.gameObject, "Attack");
-		scene.Movement.StartBlocking();
-		Touch(soldier.gameObject, "OnTriggerStay", scene.Player);
-		Assert.Equal(1f, scene.Attributes.AmountHealth);
-		scene.Movement.StopBlocking();
-		Play(soldier.gameObject, "Idle");
-		Engine.Frames(1);
-		Play(soldier.gameObject, "Attack");
-		Touch(soldier.gameObject, "OnTriggerStay", scene.Player);
-		Assert.Equal(0.95f, scene.Attributes.AmountHealth, 3);
+		BlockedThenHit(scene, soldier.gameObject, "Attack");
 
 		Touch(soldier.gameObject, "OnTriggerExit", scene.Player);
 		health.DamageTakenFromPowAttack();
@@ -189,17 +172,7 @@ public class SoldierTests : SceneTest
 		soldier.CoinPrefab = CoinPrefab();
 		Engine.Frames(1);
 		Touch(soldier.gameObject, "OnTriggerEnter", scene.Player);
-		Play(soldier.gameObject, "Attack");
-		scene.Movement.StartBlocking();
-		Touch(soldier.gameObject, "OnTriggerStay", scene.Player);
-		Assert.Equal(1f, scene.Attributes.AmountHealth);
-		scene.Movement.StopBlocking();
-		Play(soldier.gameObject, "Idle");
-		Engine.Frames(1);
-		Play(soldier.gameObject, "Attack");
-		Touch(soldier.gameObject, "OnTriggerStay", scene.Player);
-		Touch(soldier.gameObject, "OnTriggerStay", scene.Player);
-		Assert.Equal(0.95f, scene.Attributes.AmountHealth, 3);
+		BlockedThenHit(scene, soldier.gameObject, "Attack");
 
 		health.DamageTakenFromPowAttack();
 		Engine.Seconds(0.52f);
@@ -214,11 +187,7 @@ public class SoldierTests : SceneTest
 		Dazbog_Soldiers soldier = Soldier<Dazbog_Soldiers>(scene, "Enemy", out EnemyHealth health, 10f);
 		soldier.Playertarget = scene.Player;
 		soldier.CoinPrefab = CoinPrefab();
-		Engine.Seconds(1f);
-		Assert.Equal(10f, soldier.transform.position.x);
-		soldier.AttackKatya = true;
-		Engine.Seconds(1f);
-		Assert.InRange(soldier.transform.position.x, 7.4f, 7.6f);
+		WaitsThenChases(soldier, () => soldier.AttackKatya = true, 7.5f);
 
 		Touch(soldier.gameObject, "OnTriggerEnter", scene.Player);
 		Play(soldier.gameObject, "Attack1");
@@ -239,11 +208,7 @@ public class SoldierTests : SceneTest
 		ReinaAI reina = Soldier<ReinaAI>(scene, "Enemy", out EnemyHealth health, 10f);
 		reina.PlayerTarget = scene.Player;
 		reina.Coin50prefab = CoinPrefab();
-		Engine.Seconds(1f);
-		Assert.Equal(10f, reina.transform.position.x);
-		reina.CanChase = true;
-		Engine.Seconds(1f);
-		Assert.InRange(reina.transform.position.x, 6.9f, 7.1f);
+		WaitsThenChases(reina, () => reina.CanChase = true, 7.0f);
 
 		Touch(reina.gameObject, "OnTriggerEnter", scene.Player);
 		Play(reina.gameObject, "Attack2");
@@ -267,11 +232,7 @@ public class SoldierTests : SceneTest
 		VulkanAI vulkan = body.AddComponent<VulkanAI>();
 		vulkan.PlayerTarget = scene.Player;
 		vulkan.Coin50prefab = CoinPrefab();
-		Engine.Seconds(1f);
-		Assert.Equal(10f, vulkan.transform.position.x);
-		vulkan.CanChase = true;
-		Engine.Seconds(1f);
-		Assert.InRange(vulkan.transform.position.x, 6.9f, 7.1f);
+		WaitsThenChases(vulkan, () => vulkan.CanChase = true, 7.0f);
 
 		Touch(body, "OnTriggerEnter", scene.Player);
 		Assert.True(Flag(body, "CanAttack2"));

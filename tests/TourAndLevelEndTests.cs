@@ -4,13 +4,6 @@ using Xunit;
 
 public class TourAndLevelEndTests : SceneTest
 {
-	static GameObject Hidden(string name, string tag = "Untagged")
-	{
-		GameObject gameObject = Make(name, tag);
-		gameObject.SetActive(false);
-		return gameObject;
-	}
-
 	[Fact]
 	public void TheTourPlaysOnceAndPlayerControlComesBackAfterItAndTheFirstDialogue()
 	{
