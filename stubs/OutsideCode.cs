@@ -64,16 +64,12 @@ public class ETCJoystick : MonoBehaviour
 {
 	public bool activated = true;
 
-	public string horizontalAxisName = "Horizontal";
-
-	public string verticalAxisName = "Vertical";
-
 	public float axisX;
 
 	public float axisY;
 }
 
-/// <summary>Stands in for Easy Touch's ETCInput: the axis of the scene's joystick that carries it.</summary>
+/// <summary>Stands in for Easy Touch's ETCInput: an axis of the first active joystick in the scene.</summary>
 public static class ETCInput
 {
 	public static float GetAxis(string axisName)
@@ -83,10 +79,9 @@ public static class ETCInput
 			ETCJoystick joystick = gameObject.GetComponent<ETCJoystick>();
 			if (joystick == null || !gameObject.activeInHierarchy)
 				continue;
-			if (axisName == joystick.horizontalAxisName)
-				return joystick.activated ? joystick.axisX : 0f;
-			if (axisName == joystick.verticalAxisName)
-				return joystick.activated ? joystick.axisY : 0f;
+			if (!joystick.activated)
+				return 0f;
+			return axisName == "Horizontal" ? joystick.axisX : joystick.axisY;
 		}
 		return 0f;
 	}
