@@ -161,6 +161,5 @@ namespace UnityEngine
 
 	public class SphereCollider : Collider
 	{
-		public float radius = 0.5f;
 	}
 }

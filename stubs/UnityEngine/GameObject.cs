@@ -24,11 +24,7 @@ namespace UnityEngine
 		{
 		}
 
-		public GameObject(string name) : this(name, true)
-		{
-		}
-
-		internal GameObject(string name, bool live)
+		public GameObject(string name)
 		{
 			this.name = name;
 			transform = new Transform();
@@ -53,11 +49,6 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			activeSelf = value;
-			Engine.Refresh(this);
-		}
-
-		internal void Activate()
-		{
 			Engine.Refresh(this);
 		}
 

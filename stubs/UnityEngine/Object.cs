@@ -31,7 +31,7 @@ namespace UnityEngine
 			GameObject copy = Clone(source);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			copy.Activate();
+			Engine.Refresh(copy);
 			if (original is Component component)
 				return copy.GetComponent(component.GetType());
 			return copy;
@@ -58,7 +58,7 @@ namespace UnityEngine
 
 		static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			var copy = new GameObject(source.name + (parent == null ? "(Clone)" : ""), false);
+			var copy = new GameObject(source.name + (parent == null ? "(Clone)" : ""));
 			copy.tag = source.tag;
 			copy.activeSelf = source.activeSelf;
 			map[source] = copy;

@@ -82,14 +82,10 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
 
+		/// <summary>0 for a key that was never set, as in Unity.</summary>
 		public static int GetInt(string key)
 		{
-			return GetInt(key, 0);
-		}
-
-		public static int GetInt(string key, int defaultValue)
-		{
-			return ints.TryGetValue(key, out int value) ? value : defaultValue;
+			return ints.TryGetValue(key, out int value) ? value : 0;
 		}
 
 		public static void SetInt(string key, int value)
