@@ -69,14 +69,14 @@ public class AswathamaAI : MonoBehaviour {
             NavAgent.SetDestination(TargetPlayer.transform.position);
             NavAgent.speed = 2f;
         }
-        if (Triggered)
+        if (Triggered && !EHealth.IsDead)
         {
             NavAgent.enabled = false;
             Anim.SetBool("CanWalk", false);
             Attacking();
         }
-        // This sets a static flag every frame while dead. Nothing here destroys the boss or stops
-        // its attacks.
+        // This sets a static flag every frame while dead; the attacks above stop once dead, and
+        // nothing here destroys the boss.
         if(EHealth.IsDead)
         {
             GMLevel8.PlayCinematic2 = true;

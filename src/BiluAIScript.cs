@@ -69,13 +69,14 @@ public class BiluAIScript : MonoBehaviour
             }
             Destroy(gameObject, 1f);
         }
-        // While a tagged flowchart object exists, the player is frozen and the boss stops moving,
-        // so the dialogue plays undisturbed.
-        if (GameObject.FindGameObjectWithTag("FlowChart4") != null)
+        // While a tagged flowchart object exists and the dialogue has not ended, the player is
+        // frozen and the boss stops moving, so the dialogue plays undisturbed.
+        else if (GameObject.FindGameObjectWithTag("FlowChart4") != null)
         {
             transform.GetChild(0).gameObject.SetActive(true);
             PlayerController.SetActive(false);
-            navAgent.Stop();
+            if (navAgent != null)
+                navAgent.Stop();
         }
         // Returning to Idle rearms the once-per-swing damage counter used in OnTriggerStay.
         if (anim.GetCurrentAnimatorStateInfo(0).IsName("Idle"))
@@ -93,8 +94,8 @@ public class BiluAIScript : MonoBehaviour
 
         }
         // The agent only follows the player while the animator is really in Jog, so movement stays
-        // in step with the animation.
-        if (anim.GetCurrentAnimatorStateInfo(0).IsName("Jog") && CanNavigate == true)
+        // in step with the animation, and only while it has not been removed at death.
+        if (anim.GetCurrentAnimatorStateInfo(0).IsName("Jog") && CanNavigate == true && navAgent != null)
         {
             navAgent.Resume();
             navAgent.SetDestination(Target.transform.position);
@@ -108,8 +109,8 @@ public class BiluAIScript : MonoBehaviour
         // This branch runs every frame after death, so any one-off work inside it must be guarded.
         if (BHealth.IsDead == true)
         {
-            // Removing the agent stops all further pathing; later Stop or Resume calls on navAgent
-            // would then reach a destroyed component.
+            // Removing the agent stops all further pathing; later Stop or Resume calls check that
+            // navAgent is still there.
             Destroy(GetComponent<NavMeshAgent>());
             transform.GetChild(0).gameObject.SetActive(true);
             // x counts frames since death; only the first frame spawns a coin, so exactly one coin
@@ -206,7 +207,8 @@ public class BiluAIScript : MonoBehaviour
         {
             Triggered = false;
             BiluHealthBar.SetActive(false);
-            navAgent.Resume();
+            if (navAgent != null)
+                navAgent.Resume();
             anim.SetBool("CanAttack1", false);
             anim.SetBool("CanAttack2", false);
             if (CanNavigate == true)

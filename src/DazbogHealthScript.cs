@@ -35,9 +35,9 @@ public class DazbogHealthScript : MonoBehaviour {
 	{
 		if(IsVurnable){
 			Health -= 150;
-			// Three powerful hits take 0.909 of the bar, while 500 health still needs four such
-			// hits to reach zero.
-			AmountHealth -= 0.3030303F;
+			// Powerful hits remove 150 of 500 health and 0.3 of the bar each; four of them reach
+			// zero.
+			AmountHealth -= 0.3F;
 			HealthBar.fillAmount = AmountHealth;
 			
 			if(Health <= 0){

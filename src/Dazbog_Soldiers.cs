@@ -67,8 +67,8 @@ if(Triggered && AttackKatya){
 			transform.LookAt(Playertarget.transform.position);
 		}
 
-		// This runs every frame while dead, so SpawnCoin and the delayed Destroy are started again
-		// each frame until the object goes.
+		// Death runs once: the script then switches itself off, so the agent it destroyed is not
+		// used again and only one SpawnCoin is started.
 		if(EHealth.IsDead){
 			Destroy(navAgent);
 			anim.SetBool("CanAttack1", false);
@@ -79,6 +79,7 @@ if(Triggered && AttackKatya){
 			
 			StartCoroutine("SpawnCoin");
 			Destroy(gameObject, 3F);
+			enabled = false;
 		}
 	}
 
@@ -159,7 +160,7 @@ if(Triggered && AttackKatya){
 	void OnTriggerExit(Collider Other)
 	{
 		
-		if(Other.gameObject.tag == "Player")
+		if(Other.gameObject.tag == "Player" && !EHealth.IsDead)
 		{
 			Triggered = false;
 			navAgent.Resume();

@@ -97,8 +97,9 @@ public class Enemy1AI : MonoBehaviour
         if (EHealth.IsDead == true)
         {
             // Removing the sphere trigger ends the trigger callbacks, so a dead soldier stops
-            // attacking.
+            // attacking, and the stopped agent keeps it in place.
             Destroy(GetComponent<SphereCollider>());
+            Nav.Stop();
             Anim.SetBool("CanAttack", false);
             Anim.SetBool("CanWalk", false);
             Anim.SetBool("CanDie", true);
@@ -158,13 +159,16 @@ public class Enemy1AI : MonoBehaviour
         }
     }
 
-    void OnTriggerExit()
+    void OnTriggerExit(Collider Other)
     {
-        Triggered = false;
-        Anim.SetBool("CanAttack", false);
-        if (EHealth.IsDead == false)
+        if (Other.gameObject.tag == "Player")
         {
-            Anim.SetBool("CanWalk", true);
+            Triggered = false;
+            Anim.SetBool("CanAttack", false);
+            if (EHealth.IsDead == false)
+            {
+                Anim.SetBool("CanWalk", true);
+            }
         }
     }
     

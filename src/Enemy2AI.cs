@@ -81,7 +81,8 @@ public class Enemy2AI : MonoBehaviour
         if (Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack"))
             transform.LookAt(Target.transform); // puts pastazas to look at target always
 
-        // Runs every frame after death until destroyed, so the coin coroutine starts many times.
+        // Runs once after death: the script then switches itself off, so the destroyed agent is not
+        // used again and the coin coroutine starts once.
         if (EHealth.IsDead == true)
         {
             Destroy(GetComponent<NavMeshAgent>());
@@ -92,6 +93,7 @@ public class Enemy2AI : MonoBehaviour
             Anim.SetBool("CanDie", true);
             StartCoroutine(SpawnCoin());
             Destroy(gameObject, 3f);
+            enabled = false;
         }
 
     }

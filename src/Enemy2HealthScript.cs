@@ -22,10 +22,10 @@ public class Enemy2HealthScript : MonoBehaviour
 
     public void DamageTaken()
     {
-        // Each hit removes 25 of 300 health yet 0.125 width, so the bar empties after 8 hits while
-        // death needs 12.
+        // Each hit removes 25 of 300 health and the same share of the width, so the bar empties
+        // with the twelfth hit, when death comes.
         Health -= 25f;
-        AmountHealth -= 0.125f;
+        AmountHealth -= 25f / 300f;
         HealthBar.transform.localScale = new Vector3(AmountHealth, 1, 1);
 
         if (Health <= 0)

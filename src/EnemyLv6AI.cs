@@ -76,12 +76,13 @@ public class EnemyLv6AI : MonoBehaviour {
             Anim.SetBool("CanDie",true);
             StartCoroutine(SpawnCoin());
             Destroy(gameObject,0.5f);
+            enabled = false;
         }
 
 	}
     /// <summary>
-    /// There is no guard flag, so every frame while dead starts another coroutine. Several coins
-    /// may spawn in the 0.5 s before destruction.
+    /// Started once: the death step switches the script off, so one coin spawns before the 0.5 s
+    /// destruction.
     /// </summary>
     IEnumerator SpawnCoin()
     {

@@ -68,8 +68,9 @@ public class FlinAIScript : MonoBehaviour
             }
             Destroy(gameObject,1f);
         }
-        // While the tagged flowchart object exists, the player and this boss are both held still.
-        if (GameObject.FindGameObjectWithTag("FlowChart3") != null)
+        // While the tagged flowchart object exists and the dialogue has not ended, the player and
+        // this boss are both held still.
+        else if (GameObject.FindGameObjectWithTag("FlowChart3") != null)
         {
             transform.GetChild(0).gameObject.SetActive(true);
             anim.Stop();
@@ -175,19 +176,18 @@ public class FlinAIScript : MonoBehaviour
             }
         }
     }
-    /// <summary>
-    /// This overload takes no collider, so it reacts to any object leaving the trigger, not only
-    /// the player.
-    /// </summary>
-    void OnTriggerExit ()
+    void OnTriggerExit (Collider Other)
     {
-        FlinHealthBar.SetActive(false);
-        navAgent.Resume();
-        Triggered = false;
-        anim.SetBool("CanAttack", false);
-        if (CanNavigate == true)
+        if (Other.gameObject.tag == "Player")
         {
-            anim.SetBool("CanJog", true);
+            FlinHealthBar.SetActive(false);
+            navAgent.Resume();
+            Triggered = false;
+            anim.SetBool("CanAttack", false);
+            if (CanNavigate == true)
+            {
+                anim.SetBool("CanJog", true);
+            }
         }
     }
 }

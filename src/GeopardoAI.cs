@@ -29,8 +29,7 @@ public GameObject playerTarget;
 	}
 	
 	/// <summary>
-	/// Death is checked every physics tick, so the coin spawn and Destroy are started repeatedly
-	/// until the object is removed.
+	/// Death switches the script off, so the coin spawn and Destroy are started once.
 	/// </summary>
 	void FixedUpdate ()
 	{
@@ -44,6 +43,7 @@ public GameObject playerTarget;
 			// The coin is due at 2.95 s, just before the 3 s Destroy removes this object.
 			StartCoroutine("SpawnCoin");
 			Destroy(gameObject, 3F);
+			enabled = false;
 		}
 
 		if(Anim.GetCurrentAnimatorStateInfo(0).IsName("Idle")){

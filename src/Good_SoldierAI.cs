@@ -73,9 +73,10 @@ public class Good_SoldierAI : MonoBehaviour
             anim.SetBool("CanJog", false);
             anim.SetBool("CanDie", true);
             StartCoroutine(SpawnCoin());
-            // Runs each frame while enemyCanDie is true, so a coroutine is started every frame
-            // until the object goes.
+            // The script then switches itself off, so this runs once and the destroyed agent is
+            // not used again.
             Destroy(gameObject, 3f);
+            enabled = false;
         }
     }
 

@@ -84,6 +84,8 @@ public class GuenaAI : MonoBehaviour {
             Anim.SetBool("CanAttack3", false);
             Anim.SetBool("CanBlock", false);
             Anim.SetBool("CanDie", true);
+            // Switched off after the chase step every frame, so the dead body does not move.
+            navAgent.enabled = false;
             StartCoroutine(SpawnCoin());
             Destroy(gameObject,3f);
         }

@@ -72,8 +72,8 @@ public class ReinaAI : MonoBehaviour
 						}
 				}
 		
-				// Checked every frame while dead, so SpawnCoin and Destroy are started repeatedly
-				// until the object is removed.
+				// Death switches the script off, so SpawnCoin and Destroy are started once and the
+				// destroyed agent is not used again.
 				if (RHscript.IsDead) {
 						Destroy (NavAgent);
 						Anim.SetBool ("CanRun", false);
@@ -83,6 +83,7 @@ public class ReinaAI : MonoBehaviour
 						Anim.SetBool ("CanDie", true);
 						StartCoroutine ("SpawnCoin");
 						Destroy (gameObject, 3F);
+						enabled = false;
 				}
 		}
 	
@@ -134,7 +135,7 @@ public class ReinaAI : MonoBehaviour
 	
 		void OnTriggerExit (Collider Other)
 		{
-				if (Other.gameObject.tag == "Player") {
+				if (Other.gameObject.tag == "Player" && !RHscript.IsDead) {
 						NavAgent.Resume ();
 						Triggered = false;
 						Anim.SetBool ("CanJog", true);

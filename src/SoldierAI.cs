@@ -89,8 +89,8 @@ public class SoldierAI : MonoBehaviour
 			transform.LookAt(Playertarget.transform.position);
 		}
 
-		// This runs every physics tick while dead, so the coin coroutine and the delayed Destroy
-		// are started again each tick.
+		// Death runs once: the script then switches itself off, so the agent it destroyed is not
+		// used again and only one coin is started.
 		if(EHealth.IsDead){
 			Destroy(navAgent);
 			anim.SetBool("CanAttack1", false);
@@ -101,6 +101,7 @@ public class SoldierAI : MonoBehaviour
 	
 				StartCoroutine("SpawnCoin");
 			Destroy(gameObject, 3F);
+			enabled = false;
 		}
 	}
 
@@ -192,7 +193,7 @@ public class SoldierAI : MonoBehaviour
 	void OnTriggerExit(Collider Other)
 	{
 		
-		if(Other.gameObject.tag == "Player")
+		if(Other.gameObject.tag == "Player" && !EHealth.IsDead)
 		{
 			Triggered = false;
 			navAgent.Resume();

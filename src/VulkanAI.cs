@@ -60,7 +60,8 @@ public class VulkanAI : MonoBehaviour
 				}
 		}
 
-		// Checked every tick while dead, so SpawnCoin and Destroy are restarted until removal.
+		// Death switches the script off, so SpawnCoin and Destroy are started once and the
+		// destroyed agent is not used again.
 		if(VHscript.IsDead){
 			Destroy(NavAgent);
 			Anim.SetBool("CanRun", false);
@@ -70,6 +71,7 @@ public class VulkanAI : MonoBehaviour
 			Anim.SetBool("CanDie", true);
 			StartCoroutine("SpawnCoin");
 			Destroy(gameObject, 3F);
+			enabled = false;
 		}
 	}
 
@@ -126,7 +128,7 @@ public class VulkanAI : MonoBehaviour
 	
 	void OnTriggerExit(Collider Other)
 	{
-		if(Other.gameObject.tag == "Player")
+		if(Other.gameObject.tag == "Player" && !VHscript.IsDead)
 		{
 			NavAgent.Resume();
 			Triggered = false;

@@ -28,9 +28,9 @@ public class VulkanHealthScript : MonoBehaviour {
 	public void DamageTakenFromPowAttack()
 	{
 		Health -= 150;
-		// Powerful hits remove 0.303 of the bar each, while 400 health needs three of them to
-		// reach zero.
-		AmountHealth -= 0.3030303F;
+		// Powerful hits remove 150 of 400 health and 0.375 of the bar each; three of them reach
+		// zero.
+		AmountHealth -= 0.375F;
 		HealthBar.fillAmount = AmountHealth;
 		
 		if(Health <= 0){

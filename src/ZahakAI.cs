@@ -124,8 +124,8 @@ public class ZahakAI : MonoBehaviour
         }
     }
     /// <summary>
-    /// Two particle prefabs are possible. Particle1 spawns only when y is 0 and the boss can still
-    /// attack; every other case spawns Particle2, including after death.
+    /// Two particle prefabs are possible: Particle1 when y is 0, Particle2 otherwise, and neither
+    /// once the boss is dead.
     /// </summary>
     IEnumerator PlayAttackParticle()
     {
@@ -134,7 +134,7 @@ public class ZahakAI : MonoBehaviour
         {
             GameObject p1 = (GameObject)Instantiate(Particle1Prefab, PlayerTarget.transform.position, Quaternion.identity);
         }
-        else
+        else if(CanAttack)
         {
             GameObject p2 = (GameObject)Instantiate(Particle2Prefab, PlayerTarget.transform.position, Quaternion.identity);
         }

@@ -55,6 +55,8 @@ public class BossTests : SceneTest
 		Engine.Seconds(0.04f);
 		Assert.True(bilu == null);
 		Assert.Equal(1, Coins());
+		Assert.True(scene.PlayerController.activeSelf);
+		Assert.Empty(Engine.Errors);
 	}
 
 	static FlinAIScript Flin(Lvl1Scene scene, out FlinHealthScript health)
@@ -96,6 +98,7 @@ public class BossTests : SceneTest
 		Assert.True(flin != null);
 		Engine.Seconds(0.04f);
 		Assert.True(flin == null);
+		Assert.True(scene.PlayerController.activeSelf);
 	}
 
 	[Fact]
@@ -164,7 +167,7 @@ public class BossTests : SceneTest
 			health.DamageTakenFromPowAttack();
 		Engine.Seconds(3.05f);
 		Assert.True(geopardo == null);
-		Assert.True(Coins() >= 1);
+		Assert.Equal(1, Coins());
 	}
 
 	[Fact]
@@ -353,5 +356,8 @@ public class BossTests : SceneTest
 			health.DamageTakenFromPowAttack();
 		Engine.Frames(1);
 		Assert.True(GMLevel8.PlayCinematic2);
+		Touch(body, "OnTriggerEnter", scene.Player);
+		Engine.Frames(1);
+		Assert.DoesNotContain(new[] { "CanAttack1", "CanAttack2", "CanAttack3", "CanBlock" }, flag => Flag(body, flag));
 	}
 }

@@ -79,7 +79,7 @@ public class EnemyHealthTests : SceneTest
 		Assert.Equal((8, 0.125f), HitUntilDead(vulkan, vulkan.DamageTaken, () => vulkan.IsDead, () => vulkan.HealthBar.fillAmount));
 		Assert.False(vulkan.FullHealthBar.activeSelf);
 		vulkan = Scripted<VulkanHealthScript>((s, bar, frame) => { s.HealthBar = bar; s.FullHealthBar = frame; });
-		Assert.Equal(3, HitUntilDead(vulkan, vulkan.DamageTakenFromPowAttack, () => vulkan.IsDead, () => 0).hits);
+		Assert.Equal((3, 0.25f), HitUntilDead(vulkan, vulkan.DamageTakenFromPowAttack, () => vulkan.IsDead, () => vulkan.HealthBar.fillAmount));
 
 		GeopardoHealthScript geopardo = Scripted<GeopardoHealthScript>((s, bar, frame) => { s.HealthBar = bar; s.FullHealthBar = frame; });
 		Assert.Equal(4, HitUntilDead(geopardo, geopardo.DamageTakenFromPowAttack, () => geopardo.IsDead, () => 0).hits);
@@ -87,7 +87,7 @@ public class EnemyHealthTests : SceneTest
 
 		Enemy2HealthScript enemy2 = Scripted<Enemy2HealthScript>((s, bar, frame) => s.HealthBar = frame);
 		Assert.Equal(12, HitUntilDead(enemy2, enemy2.DamageTaken, () => enemy2.IsDead, () => 0).hits);
-		Assert.Equal(-0.5f, enemy2.HealthBar.transform.localScale.x, 3);
+		Assert.Equal(0f, enemy2.HealthBar.transform.localScale.x, 3);
 		Assert.False(enemy2.HealthBar.activeSelf);
 	}
 

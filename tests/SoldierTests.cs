@@ -30,6 +30,7 @@ public class SoldierTests : SceneTest
 		Assert.True(soldier == null);
 		GameObject coin = Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), o => o.name.StartsWith("Coin25"));
 		Assert.Equal(7.5f, coin.transform.position.x, 1);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
@@ -50,6 +51,11 @@ public class SoldierTests : SceneTest
 		for (int i = 0; i < 5; i++)
 			Touch(soldier.gameObject, "OnTriggerEnter", marker);
 		Assert.Equal(0, soldier.a);
+
+		soldier.CanNavigate = false;
+		soldier.GetComponent<EnemyHealth>().DamageTakenFromPowAttack();
+		Engine.Seconds(3.1f);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), o => o.name.StartsWith("Coin25"));
 	}
 
 	/// <summary>A swing at a blocking player does nothing; the next swing, after Idle, hits once
@@ -95,7 +101,7 @@ public class SoldierTests : SceneTest
 		Assert.True(soldier.HasAttacked);
 		BlockedThenHit(scene, soldier.gameObject, "Attack");
 
-		soldier.gameObject.SendMessage("OnTriggerExit");
+		Touch(soldier.gameObject, "OnTriggerExit", scene.Player);
 		Play(soldier.gameObject, "Walk");
 		float before = Vector3.Distance(soldier.transform.position, scene.Player.transform.position);
 		Engine.Seconds(1f);
@@ -134,6 +140,7 @@ public class SoldierTests : SceneTest
 		Engine.Seconds(3.1f);
 		Assert.True(soldier == null);
 		Assert.Equal(1, Coins());
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
@@ -160,6 +167,7 @@ public class SoldierTests : SceneTest
 		Engine.Seconds(3.1f);
 		Assert.True(soldier == null);
 		Assert.Equal(1, Coins());
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
@@ -177,7 +185,8 @@ public class SoldierTests : SceneTest
 		health.DamageTakenFromPowAttack();
 		Engine.Seconds(0.52f);
 		Assert.True(soldier == null);
-		Assert.True(Coins() >= 1);
+		Assert.Equal(1, Coins());
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
@@ -196,9 +205,12 @@ public class SoldierTests : SceneTest
 		Assert.Equal(0.95f, scene.Attributes.AmountHealth, 3);
 
 		health.DamageTakenFromPowAttack();
+		Engine.Frames(1);
+		Touch(soldier.gameObject, "OnTriggerExit", scene.Player);
 		Engine.Seconds(3.1f);
 		Assert.True(soldier == null);
 		Assert.Equal(1, Coins());
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
@@ -216,9 +228,12 @@ public class SoldierTests : SceneTest
 		Assert.Equal(0.95f, scene.Attributes.AmountHealth, 3);
 
 		health.DamageTakenFromPowAttack();
+		Engine.Frames(1);
+		Touch(reina.gameObject, "OnTriggerExit", scene.Player);
 		Engine.Seconds(3.1f);
 		Assert.True(reina == null);
 		Assert.Equal(1, Coins());
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
@@ -243,9 +258,11 @@ public class SoldierTests : SceneTest
 		health.DamageTakenFromPowAttack();
 		health.DamageTakenFromPowAttack();
 		health.DamageTakenFromPowAttack();
+		Engine.Frames(1);
+		Touch(body, "OnTriggerExit", scene.Player);
 		Engine.Seconds(3.1f);
 		Assert.True(vulkan == null);
-		// Death is checked every physics tick, so each tick before the removal starts a coin.
-		Assert.InRange(Coins(), 1, 6);
+		Assert.Equal(1, Coins());
+		Assert.Empty(Engine.Errors);
 	}
 }

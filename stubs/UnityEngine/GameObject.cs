@@ -105,13 +105,13 @@ namespace UnityEngine
 			SendMessage(methodName, null);
 		}
 
-		/// <summary>Calls the named method on every live script of this object, with the argument
-		/// where the method takes one.</summary>
+		/// <summary>Calls the named method on every script of this active object, disabled ones
+		/// included as in Unity, with the argument where the method takes one.</summary>
 		public void SendMessage(string methodName, object value)
 		{
 			foreach (Component component in components.ToArray())
 			{
-				if (!(component is MonoBehaviour script) || !script.IsLive)
+				if (!(component is MonoBehaviour script) || script.destroyed || !activeInHierarchy)
 					continue;
 				MethodInfo method = Engine.FindMethod(script.GetType(), methodName);
 				if (method == null)
