@@ -27,6 +27,8 @@ public class BadSoldierArea : MonoBehaviour {
             // The loop is fixed at 2, so Enemies1 must have at least two assigned objects.
             for (int a = 0; a < 2; a++)
             {
+                if (Enemies1[a] == null)
+                    continue;
                 e2AI = Enemies1[a].GetComponent<Enemy2AI>();
                e2AI.HasAttacked = true;
                 e2AI.Anim.SetBool("CanWalk", true);

@@ -159,15 +159,15 @@ public class GM : MonoBehaviour {
 		//INITIAL GOOD ENEMY COUNT - REMAINING COUNT = DIFFERENCE
 		GoodEnemyDifference = InitialgoodEnemy - CountGoodEnemy;
 
-		//JUGDE IF BAD ENEMIES ARE 2 DEAD THEN GOOD ENEMY IS BECOMING THE HERO
-		if (BadEnemyDifference == 2) 
+		//JUGDE IF BAD ENEMIES ARE 2 DEAD THEN GOOD ENEMY IS BECOMING THE HERO, UNLESS A SIDE IS CHOSEN
+		if (BadEnemyDifference == 2 && HeroType == string.Empty) 
 		{
 			//GOOD ARE BECOMING BAD AND BAD ARE BECOMING GOOD
 			HeroType = "Good Hero";
 			VillainType = "Bad";
 		}
 		//VICEVERSA
-		if (GoodEnemyDifference == 2) 
+		if (GoodEnemyDifference == 2 && HeroType == string.Empty) 
 		{
 			HeroType = "Bad Hero";
 			VillainType = "Good";

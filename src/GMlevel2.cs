@@ -30,6 +30,7 @@ public class GMlevel2 : MonoBehaviour {
 	int y;
 	int z;
 	int a;
+	bool cinematicStarted;
 	// Use this for initialization
 	void Start () 
 	{
@@ -104,9 +105,10 @@ public class GMlevel2 : MonoBehaviour {
 			}
 			
 		}
-		//IF ALL ENEMY DEAD
-		if(x <= 0 && GameObject.FindGameObjectWithTag("Dazbog") != null)
+		//IF ALL ENEMY DEAD, ONCE
+		if(x <= 0 && GameObject.FindGameObjectWithTag("Dazbog") != null && !cinematicStarted)
 		{
+			cinematicStarted = true;
 			//START CINEMATIC
 			Dcinema.StartCinematic();
 			//SWITCH BACK TO THE PLAYER CAMERA AFTER CINEMATIC

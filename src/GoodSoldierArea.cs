@@ -32,6 +32,9 @@ public class GoodSoldierArea : MonoBehaviour {
 			//ALL THE COUNT LEFT
 			for(int i = 0; i < 2 ; i++)
 			{
+				//SKIP SOLDIERS ALREADY REMOVED
+				if(Enemies1[i] == null)
+					continue;
 				//CACHCHING THE SOLIDERS
 				good_SoldierAI = Enemies1[i].GetComponent<Good_SoldierAI>();
 				//ENABLE TO CALL BY THE MAIN COLLIDER CLASS

@@ -208,7 +208,7 @@ public class NewShopScript : MonoBehaviour
 
 			PicEnergy.enabled = false;
 			PicBlueGem.enabled = false;
-			PicEnergy.enabled = false;
+			PicHealth.enabled = false;
 			PicYellowGem.enabled = false;
 			PicGreenGem.enabled = false;
 			PreviousBlueGem.enabled = false;

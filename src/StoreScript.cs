@@ -152,13 +152,13 @@ public class StoreScript : MonoBehaviour
 
     }
     /// <summary>
-    /// The check uses a strict greater-than. With exactly 50000 coins the Blue Gem button shows as
-    /// inactive even though it matches the price. Every other check here has the same boundary.
+    /// Coins that cover the price show the active button: exactly 50000 coins can buy the Blue
+    /// Gem. Every other check here has the same boundary.
     /// </summary>
     void CheckBlueGemCount()
     {
         TotalBlueGem.text = "x" + BGem.ToString();
-        if(CoinsCount > 50000)
+        if(CoinsCount >= 50000)
         {
             BlueGemBuyActive.enabled = true;
             BlueGemBuyDeActive.enabled = false;
@@ -172,7 +172,7 @@ public class StoreScript : MonoBehaviour
     void CheckGreenGemCount()
     {
         TotalGreenGem.text = "x" + GGem.ToString();
-        if(CoinsCount > 1000)
+        if(CoinsCount >= 1000)
         {
             GreenGemBuyActive.enabled = true;
             GreenGemBuyDeActive.enabled = false;
@@ -186,7 +186,7 @@ public class StoreScript : MonoBehaviour
     void CheckYellowGemCount()
     {
         TotalYellowGem.text = "x" + YGem.ToString();
-        if(CoinsCount > 10000)
+        if(CoinsCount >= 10000)
         {
             YellowGemBuyActive.enabled = true;
             YellowGemBuyDeActive.enabled = false;
@@ -200,7 +200,7 @@ public class StoreScript : MonoBehaviour
     void CheckWhiteGemCount()
     {
         TotalWhiteGem.text = "x" + WGem.ToString();
-        if(CoinsCount > 500)
+        if(CoinsCount >= 500)
         {
             WhiteGemBuyActive.enabled = true;
             WhiteGemBuyDeActive.enabled = false;
@@ -214,7 +214,7 @@ public class StoreScript : MonoBehaviour
     void CheckEnergyCount()
     {
         TotalEnergy.text = "x" + InitalMana.ToString();
-        if(CoinsCount > 70 )
+        if(CoinsCount >= 70 )
         {
             ManaBuyActive.enabled = true;
             ManaBuyDeActive.enabled = false;
@@ -232,7 +232,7 @@ public class StoreScript : MonoBehaviour
     void CheckCoinCount()
     {
         TotalHealth.text = "x" + InitialHealth.ToString();
-        if(CoinsCount > 100)
+        if(CoinsCount >= 100)
         {
             HealthBuyActive.enabled = true;
             HealthBuyDeActive.enabled = false;

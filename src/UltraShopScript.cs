@@ -26,8 +26,8 @@ public class UltraShopScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The coin total is read only here. Purchases update CoinNumber directly, so changes made
-        // by other scripts after Start are not picked up.
+        // The coin total is read here and again every frame, so changes made by other screens
+        // are picked up before the next purchase.
         CoinNumber = PlayerPrefs.GetInt("Coin");
 
         HealthCharge = PlayerPrefs.GetInt("Health");
@@ -47,9 +47,9 @@ public class UltraShopScript : MonoBehaviour
             case 0:
                 CostText.text = "100";
                 ChargeAmount.text = HealthCharge.ToString();
-                // The check is strict. For example, with 100 coins Health still shows the
-                // can't-buy overlay.
-                if(CoinNumber>100)
+                // Coins that cover the price hide the can't-buy overlay. For example, with 100
+                // coins Health can be bought.
+                if(CoinNumber>=100)
                 {
                     CantBuyButton.enabled = false;
                 }
@@ -62,7 +62,7 @@ public class UltraShopScript : MonoBehaviour
             case 1:
                 CostText.text = "70";
                 ChargeAmount.text = EnergyCharge.ToString();
-                if(CoinNumber>70)
+                if(CoinNumber>=70)
                 {
                     CantBuyButton.enabled = false;
                 }
@@ -75,7 +75,7 @@ public class UltraShopScript : MonoBehaviour
             case 2:
                 CostText.text = "500";
                 ChargeAmount.text = WhiteGemCharge.ToString();
-                if(CoinNumber > 500)
+                if(CoinNumber >= 500)
                 {
                     CantBuyButton.enabled = false;
                 }
@@ -90,7 +90,7 @@ public class UltraShopScript : MonoBehaviour
             case 3:
                 CostText.text = "1000";
                 ChargeAmount.text = YellowGemCharge.ToString();
-                if(CoinNumber > 1000)
+                if(CoinNumber >= 1000)
                 {
                     CantBuyButton.enabled = false;
                 }
@@ -102,7 +102,7 @@ public class UltraShopScript : MonoBehaviour
             case 4:
                 CostText.text = "5000";
                 ChargeAmount.text = GreenGemCharge.ToString();
-                if( CoinNumber > 5000)
+                if( CoinNumber >= 5000)
                 {
                     CantBuyButton.enabled = false;
                 }
@@ -114,7 +114,7 @@ public class UltraShopScript : MonoBehaviour
             case 5:
                 CostText.text = "10000";
                 ChargeAmount.text = BlueGemCharge.ToString();
-                if(CoinNumber > 10000)
+                if(CoinNumber >= 10000)
                 {
                     CantBuyButton.enabled = false;
                 }
@@ -185,6 +185,7 @@ public class UltraShopScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {   
+        CoinNumber = PlayerPrefs.GetInt("Coin");
         Updation();
         CoinText.text = CoinNumber.ToString();
     }

@@ -64,7 +64,7 @@ public class UltraUpgradeScript : MonoBehaviour
                     // This first assignment is replaced by the balance check just below it.
                     CantBuyButton.enabled = false;
                     UpgradedImg.enabled = false;
-                    if(CoinNumber > 10000)
+                    if(CoinNumber >= 10000)
                     {
                         CantBuyButton.enabled = false;
                     }
@@ -90,7 +90,7 @@ public class UltraUpgradeScript : MonoBehaviour
                 {
                     CantBuyButton.enabled = false;
                     UpgradedImg.enabled = false;
-                     if(CoinNumber > 10000)
+                     if(CoinNumber >= 10000)
                     {
                         CantBuyButton.enabled = false;
                     }
@@ -116,7 +116,7 @@ public class UltraUpgradeScript : MonoBehaviour
                 {
                     CantBuyButton.enabled = false;
                     UpgradedImg.enabled = false;
-                     if(CoinNumber > 10000)
+                     if(CoinNumber >= 10000)
                     {
                         CantBuyButton.enabled = false;
                     }
@@ -142,7 +142,7 @@ public class UltraUpgradeScript : MonoBehaviour
                 {
                     CantBuyButton.enabled = false;
                     UpgradedImg.enabled = false;
-                    if(CoinNumber > 20000)
+                    if(CoinNumber >= 20000)
                     {
                         CantBuyButton.enabled = false;
                     }
@@ -196,6 +196,7 @@ public class UltraUpgradeScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        CoinNumber = PlayerPrefs.GetInt("Coin");
         Updation();
         CoinText.text = CoinNumber.ToString();
     }

@@ -68,10 +68,11 @@ public class UpgradeScript : MonoBehaviour
     public void ClickedShieldUpgrade()
     {
         // Subtracts from the locally cached CoinsCount. Update re-reads "Coin" every frame, so any
-        // coin change made elsewhere shows up before the next click.
+        // coin change made elsewhere shows up before the next click. An owned or unaffordable
+        // upgrade is not charged.
+        if(IsSheildBought == 1 || CoinsCount < 10000)
+            return;
         CoinsCount = CoinsCount - 10000;
-        // Nothing stops a repeat purchase. A second call charges 10000 again while the flag stays
-        // at 1.
         IsSheildBought = 1;
         PlayerPrefs.SetInt("Sheild",IsSheildBought);
         PlayerPrefs.SetInt("Coin",CoinsCount);
@@ -79,6 +80,8 @@ public class UpgradeScript : MonoBehaviour
 
     public void ClickedArmUpgrade()
     {
+        if(IsArmBought == 1 || CoinsCount < 10000)
+            return;
         CoinsCount = CoinsCount - 10000;
         IsArmBought = 1;
         PlayerPrefs.SetInt("Arm",IsArmBought);
@@ -86,6 +89,8 @@ public class UpgradeScript : MonoBehaviour
     }
     public void ClickedSwordUpgrade()
     {
+        if(IsSwordBought == 1 || CoinsCount < 20000)
+            return;
         CoinsCount = CoinsCount - 20000;
         IsSwordBought = 1;
         PlayerPrefs.SetInt("Sword",IsSwordBought);
@@ -93,6 +98,8 @@ public class UpgradeScript : MonoBehaviour
     }
     public void ClickedLegUpgrade()
     {
+        if(IsLegBought == 1 || CoinsCount < 10000)
+            return;
         CoinsCount = CoinsCount - 10000;
         IsLegBought = 1;
         PlayerPrefs.SetInt("Leg",IsLegBought);
@@ -105,8 +112,8 @@ public class UpgradeScript : MonoBehaviour
         // balance.
         if(IsSheildBought != 1)
         {
-            // The check is strict, so exactly 10000 coins still shows the inactive image.
-            if(CoinsCount > 10000)
+            // Exactly 10000 coins covers the price and shows the active image.
+            if(CoinsCount >= 10000)
             {
                 SheildUpgradeActive.enabled = true;
                 SheildUpgradeDeActive.enabled = false;
@@ -126,7 +133,7 @@ public class UpgradeScript : MonoBehaviour
         //===================
         if(IsArmBought != 1)
         {
-            if(CoinsCount > 10000)
+            if(CoinsCount >= 10000)
             {
                 ArmUpgradeActive.enabled = true;
                 ArmUpgradeDeActive.enabled = false;
@@ -146,7 +153,7 @@ public class UpgradeScript : MonoBehaviour
         //=========
         if(IsSwordBought != 1)
         {
-            if(CoinsCount > 20000)
+            if(CoinsCount >= 20000)
             {
                 SwordUpgradeActive.enabled = true;
                 SwordUpgradeDeActive.enabled = false;
@@ -166,7 +173,7 @@ public class UpgradeScript : MonoBehaviour
         //=====
         if(IsLegBought != 1)
         {
-            if(CoinsCount > 10000)
+            if(CoinsCount >= 10000)
             {
                 LegUpgradeActive.enabled = true;
                 LegUpgradeDeActive.enabled = false;

@@ -58,10 +58,10 @@ public class ZahakCinematicLevel_1 : MonoBehaviour
        {
            Anim.SetBool("CanWalk",false);
        }
-       // The destination is reset every frame, but this stops being called only if the agent is
-       // disabled. The trigger does that, and later calls on a disabled agent are made with it
-       // switched off.
-       NavAgent.SetDestination(Position2.position);
+       // The destination is reset every frame until the trigger disables the agent; a disabled
+       // agent takes no destination.
+       if(NavAgent.enabled)
+           NavAgent.SetDestination(Position2.position);
     }
     void OnTriggerEnter(Collider Other)
     {

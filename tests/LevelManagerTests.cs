@@ -41,6 +41,12 @@ public class LevelManagerTests : SceneTest
 		good[0].KatiyaEncountred = true;
 		Engine.Seconds(1f);
 		Assert.Equal(frozen, good[0].transform.position);
+		// Later deaths on the hero's side do not change the choice.
+		Kill(good[1]);
+		Kill(good[2]);
+		Engine.Seconds(3.1f);
+		Assert.Equal("Good Hero", scene.Manager.HeroType);
+		Assert.False(scene.FlowChart2_2.gameObject.activeSelf);
 
 		scene.FlowChart2_1.SetBooleanVariable("Flow2Ended", true);
 		Engine.Frames(1);
@@ -176,6 +182,10 @@ public class LevelManagerTests : SceneTest
 		Engine.Seconds(1f);
 		Assert.False(manager.DazbogCamera.activeSelf);
 		Assert.True(manager.KatCamera.activeSelf);
+		// The cinematic ran once, so no later camera reset follows.
+		manager.KatCamera.SetActive(false);
+		Engine.Seconds(1f);
+		Assert.False(manager.KatCamera.activeSelf);
 
 		manager.Flowchart2.SetBooleanVariable("FlowChart2Ended", true);
 		scene.Buttons.OnPauseMenu();

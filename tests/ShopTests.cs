@@ -43,7 +43,7 @@ public class ShopTests : SceneTest
 		Assert.Equal("1000", store.CoinCount.text);
 		Assert.True(Image(store, "HealthBuyActive").enabled && !Image(store, "HealthBuyDeActive").enabled);
 		Assert.True(Image(store, "WhiteGemBuyActive").enabled);
-		Assert.False(Image(store, "GreenGemBuyActive").enabled);
+		Assert.True(Image(store, "GreenGemBuyActive").enabled);
 		Assert.True(Image(store, "BlueGemBuyDeActive").enabled);
 
 		store.BuyHealth();
@@ -73,9 +73,9 @@ public class ShopTests : SceneTest
 	}
 
 	[Fact]
-	public void StoreButtonsNeedMoreCoinsThanThePrice()
+	public void StoreButtonsNeedCoinsThatCoverThePrice()
 	{
-		PlayerPrefs.SetInt("Coin", 100);
+		PlayerPrefs.SetInt("Coin", 99);
 		StoreScript store = Wired<StoreScript>();
 		Engine.Frames(2);
 		Assert.False(Image(store, "HealthBuyActive").enabled);
@@ -165,10 +165,12 @@ public class ShopTests : SceneTest
 		Swipe(100, 300);
 		Swipe(100, 300);
 		Assert.Equal(0, swipe.currentValue);
-		Assert.True(shop.CantBuyButton.enabled);
+		Assert.False(shop.CantBuyButton.enabled);
 		Swipe(100, 120);
 		Assert.Equal(0, swipe.currentValue);
 
+		// Another screen changes the saved total; the next purchase spends from it.
+		PlayerPrefs.SetInt("Coin", 20000);
 		(string key, int price)[] items = { ("Mana", 70), ("WhiteGem", 500), ("YellowGem", 1000), ("GreenGem", 5000), ("BlueGem", 10000) };
 		foreach (var item in items)
 		{
@@ -198,6 +200,10 @@ public class ShopTests : SceneTest
 		upgrades.ClickedShieldUpgrade();
 		Engine.Frames(1);
 		Assert.Equal(1, PlayerPrefs.GetInt("Sheild"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Coin"));
+		upgrades.ClickedArmUpgrade();
+		upgrades.ClickedSwordUpgrade();
+		Engine.Frames(1);
 		Assert.Equal(1, PlayerPrefs.GetInt("Coin"));
 		Assert.True(Image(upgrades, "ArmUpgradeDeActive").enabled);
 		Assert.True(Image(upgrades, "LegUpgradeDeActive").enabled);
@@ -269,6 +275,11 @@ public class ShopTests : SceneTest
 		Swipe(100, 300);
 		Assert.True(upgrades.CantBuyButton.enabled);
 		Assert.False(upgrades.UpgradedImg.enabled);
+		// Another screen changes the saved total; the next purchase spends from it.
+		PlayerPrefs.SetInt("Coin", 12000);
+		Engine.Frames(1);
+		buy.Invoke(upgrades, null);
+		Assert.Equal(2000, PlayerPrefs.GetInt("Coin"));
 	}
 
 	[Fact]
