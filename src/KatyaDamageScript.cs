@@ -22,6 +22,14 @@ public class KatyaDamageScript : MonoBehaviour {
 
 	}
 
+	void Update () {
+		// Idle rearms the hit for the next Attack1.
+		if(Anim.GetCurrentAnimatorStateInfo(0).IsName("Idle"))
+		{
+			counter = 0;
+		}
+	}
+
 	void OnTriggerEnter( Collider Other)
 	{
 		if(Other.gameObject.tag == "BadEnemy" || Other.gameObject.tag == "GoodEnemy")
@@ -29,8 +37,8 @@ public class KatyaDamageScript : MonoBehaviour {
 			Debug.Log("Entered");
 			if(Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack1"))
 			{
-				// The counter is never reset here, so damage fires only on the first qualifying
-				// entry for this component's lifetime.
+				// The counter limits damage to the first qualifying entry of each attack; Idle resets
+				// it.
 				counter ++;
 				if(counter == 1)
 				{

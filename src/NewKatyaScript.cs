@@ -57,23 +57,28 @@ public class NewKatyaScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
+		// Idle rearms the one hit per attack that counter allows.
+		if(Anim.GetCurrentAnimatorStateInfo(0).IsName("Idle"))
+		{
+			counter = 0;
+		}
 		if(Triggered == true)
 		{
 			Anim.SetBool("CanJog" , false);
-			// Update starts a new reset coroutine every frame while the step holds, so several of
-			// them can finish and advance x in turn.
-			if(x == 1)
+			// A step's flag and its one reset coroutine start only while the flag is off, so each
+			// step advances x once.
+			if(x == 1 && !Anim.GetBool("CanAttack1"))
 			{
 				Anim.SetBool("CanAttack1", true);
 				StartCoroutine(ResetAttack1());
 			}
-			if(x == 2)
+			if(x == 2 && !Anim.GetBool("CanAttack2"))
 			{
 				Anim.SetBool("CanAttack2" , true);
 				StartCoroutine(ResetAttack2());
 			}
 
-			if(x == 3)
+			if(x == 3 && !Anim.GetBool("CanAttack3"))
 			{
 				Anim.SetBool("CanAttack3" , true);
 				StartCoroutine(ResetAttack3());
@@ -110,7 +115,6 @@ public class NewKatyaScript : MonoBehaviour {
 
 	void OnTriggerEnter ( Collider Other)
 	{
-		// Zahak is listed here but not in OnTriggerExit, so leaving a Zahak never clears the list.
 		if(Other.gameObject.tag == "GoodEnemy" || Other.gameObject.tag == "BadEnemy" || Other.gameObject.tag == "Bilu" || Other.gameObject.tag == "Flin" ||Other.gameObject.tag == "EnemyLevel2" || Other.gameObject.tag == "Vulkan" || Other.gameObject.tag == "Geopardo" || Other.gameObject.tag == "Dazbog" || Other.gameObject.tag == "Enemy" || Other.gameObject.tag == "Zahak")
 		{
 			Triggered = true;
@@ -124,13 +128,13 @@ public class NewKatyaScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each tag family fetches its own health component type, so an enemy listed under one tag but
-	/// of another type gets a null component from GetComponent.
+	/// Each tag family fetches its own health component type; listed enemies of another type have
+	/// none and are skipped.
 	/// </summary>
 	void OnTriggerStay( Collider Other)
 	{
 
-		if(Other.gameObject.tag == "Dazbog" || Other.gameObject.tag == "EnemyLevel2" || Other.gameObject.tag == "Enemy" || Other.gameObject.tag == "Zahak")
+		if(Other.gameObject.tag == "Dazbog" || Other.gameObject.tag == "Enemy" || Other.gameObject.tag == "Zahak")
 		{
 			if(!enemiesInTrigger.Contains(Other.gameObject))
 			{
@@ -138,8 +142,8 @@ public class NewKatyaScript : MonoBehaviour {
 			}
 			
 			// Purges entries for destroyed enemies before damaging, because indexing a destroyed
-			// object's transform would throw.
-			for(int x = 0 ; x < enemiesInTrigger.Count ; x++)
+			// object's transform would throw. It runs backward so that removing one skips none.
+			for(int x = enemiesInTrigger.Count - 1 ; x >= 0 ; x--)
 			{
 				if(enemiesInTrigger[x] == null)
 				{
@@ -149,7 +153,7 @@ public class NewKatyaScript : MonoBehaviour {
 			if(Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack1") || Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack2"))
 			{
 				// The shared counter gates every branch: damage is applied only when it first
-				// reaches 1, and nothing in this class resets it.
+				// reaches 1, and Idle resets it.
 				counter ++;
 				if(counter == 1)
 				{
@@ -160,7 +164,8 @@ public class NewKatyaScript : MonoBehaviour {
 						transform.LookAt(enemiesInTrigger[x].transform.position);
 						EHealth = enemiesInTrigger[x].gameObject.GetComponent<EnemyHealth>();
 						
-						EHealth.DamageTaken();
+						if(EHealth != null)
+							EHealth.DamageTaken();
 						
 					}
 					
@@ -176,7 +181,8 @@ public class NewKatyaScript : MonoBehaviour {
 					{
 						transform.LookAt(enemiesInTrigger[x].transform.position);
 						EHealth = enemiesInTrigger[x].gameObject.GetComponent<EnemyHealth>();
-						EHealth.DamageTakenFromPowAttack();
+						if(EHealth != null)
+							EHealth.DamageTakenFromPowAttack();
 						
 					}
 					
@@ -191,7 +197,7 @@ public class NewKatyaScript : MonoBehaviour {
 				enemiesInTrigger.Add(Other.gameObject);
 			}
 			
-			for(int x = 0 ; x < enemiesInTrigger.Count ; x++)
+			for(int x = enemiesInTrigger.Count - 1 ; x >= 0 ; x--)
 			{
 				if(enemiesInTrigger[x] == null)
 				{
@@ -208,7 +214,8 @@ public class NewKatyaScript : MonoBehaviour {
 						transform.LookAt(enemiesInTrigger[x].transform.position);
 						GHScript = enemiesInTrigger[x].gameObject.GetComponent<GeopardoHealthScript>();
 						
-						GHScript.DamageTaken();
+						if(GHScript != null)
+							GHScript.DamageTaken();
 						
 					}
 					
@@ -224,7 +231,8 @@ public class NewKatyaScript : MonoBehaviour {
 					{
 						transform.LookAt(enemiesInTrigger[x].transform.position);
 						GHScript = enemiesInTrigger[x].gameObject.GetComponent<GeopardoHealthScript>();
-						GHScript.DamageTakenFromPowAttack();
+						if(GHScript != null)
+							GHScript.DamageTakenFromPowAttack();
 						
 					}
 					
@@ -238,7 +246,7 @@ public class NewKatyaScript : MonoBehaviour {
 				enemiesInTrigger.Add(Other.gameObject);
 			}
 			
-			for(int x = 0 ; x < enemiesInTrigger.Count ; x++)
+			for(int x = enemiesInTrigger.Count - 1 ; x >= 0 ; x--)
 			{
 				if(enemiesInTrigger[x] == null)
 				{
@@ -255,7 +263,8 @@ public class NewKatyaScript : MonoBehaviour {
 						transform.LookAt(enemiesInTrigger[x].transform.position);
 						VHscript = enemiesInTrigger[x].gameObject.GetComponent<VulkanHealthScript>();
 						
-						VHscript.DamageTaken();
+						if(VHscript != null)
+							VHscript.DamageTaken();
 						
 					}
 					
@@ -271,7 +280,8 @@ public class NewKatyaScript : MonoBehaviour {
 					{
 						transform.LookAt(enemiesInTrigger[x].transform.position);
 						VHscript = enemiesInTrigger[x].gameObject.GetComponent<VulkanHealthScript>();
-						VHscript.DamageTakenFromPowAttack();
+						if(VHscript != null)
+							VHscript.DamageTakenFromPowAttack();
 						
 					}
 					
@@ -285,7 +295,7 @@ public class NewKatyaScript : MonoBehaviour {
 				enemiesInTrigger.Add(Other.gameObject);
 			}
 			
-			for(int x = 0 ; x < enemiesInTrigger.Count ; x++)
+			for(int x = enemiesInTrigger.Count - 1 ; x >= 0 ; x--)
 			{
 				if(enemiesInTrigger[x] == null)
 				{
@@ -305,7 +315,8 @@ public class NewKatyaScript : MonoBehaviour {
 						transform.LookAt(enemiesInTrigger[x].transform.position);
 						EHealthlv2 = enemiesInTrigger[x].gameObject.GetComponent<EnemySoldierHealth>();
 						
-						EHealthlv2.DamageTaken();
+						if(EHealthlv2 != null)
+							EHealthlv2.DamageTaken();
 						
 					}
 					
@@ -321,7 +332,8 @@ public class NewKatyaScript : MonoBehaviour {
 					{
 						transform.LookAt(enemiesInTrigger[x].transform.position);
 						EHealthlv2 = enemiesInTrigger[x].gameObject.GetComponent<EnemySoldierHealth>();
-						EHealthlv2.DamageTakenFromPowAttack();
+						if(EHealthlv2 != null)
+							EHealthlv2.DamageTakenFromPowAttack();
 						
 					}
 					
@@ -336,7 +348,7 @@ public class NewKatyaScript : MonoBehaviour {
 				enemiesInTrigger.Add(Other.gameObject);
 			}
 			
-			for(int x = 0 ; x < enemiesInTrigger.Count ; x++)
+			for(int x = enemiesInTrigger.Count - 1 ; x >= 0 ; x--)
 			{
 				if(enemiesInTrigger[x] == null)
 				{
@@ -353,7 +365,8 @@ public class NewKatyaScript : MonoBehaviour {
 						transform.LookAt(enemiesInTrigger[x].transform.position);
 						EHealth = enemiesInTrigger[x].gameObject.GetComponent<EnemyHealth>();
 						
-						EHealth.DamageTaken();
+						if(EHealth != null)
+							EHealth.DamageTaken();
 						
 					}
 					
@@ -369,7 +382,8 @@ public class NewKatyaScript : MonoBehaviour {
 					{
 						transform.LookAt(enemiesInTrigger[x].transform.position);
 						EHealth = enemiesInTrigger[x].gameObject.GetComponent<EnemyHealth>();
-						EHealth.DamageTakenFromPowAttack();
+						if(EHealth != null)
+							EHealth.DamageTakenFromPowAttack();
 						
 					}
 					
@@ -378,9 +392,12 @@ public class NewKatyaScript : MonoBehaviour {
 		}
 		if(Other.gameObject.tag == "Bilu")
 		{
+			if(!enemiesInTrigger.Contains(Other.gameObject))
+			{
+				enemiesInTrigger.Add(Other.gameObject);
+			}
 			
-			// Bilu and Flin skip the add and purge steps, so they are hit only if another trigger
-			// event already listed them.
+			// Bilu and Flin skip the purge step.
 			if(Anim.GetCurrentAnimatorStateInfo(0).IsName("PowerAttack"))
 			{
 				counter ++;
@@ -391,7 +408,8 @@ public class NewKatyaScript : MonoBehaviour {
 						transform.LookAt(enemiesInTrigger[x].transform.position);
 						BHealth = enemiesInTrigger[x].gameObject.GetComponent<BiluHealthScript>();
 						
-						BHealth.DamageTakenFromPow();
+						if(BHealth != null)
+							BHealth.DamageTakenFromPow();
 						
 					}
 					
@@ -408,7 +426,8 @@ public class NewKatyaScript : MonoBehaviour {
 						transform.LookAt(enemiesInTrigger[x].transform.position);
 						BHealth = enemiesInTrigger[x].gameObject.GetComponent<BiluHealthScript>();
 						
-						BHealth.DamageTaken();
+						if(BHealth != null)
+							BHealth.DamageTaken();
 						
 					}
 					
@@ -418,6 +437,10 @@ public class NewKatyaScript : MonoBehaviour {
 
 		if(Other.gameObject.tag == "Flin")
 		{
+			if(!enemiesInTrigger.Contains(Other.gameObject))
+			{
+				enemiesInTrigger.Add(Other.gameObject);
+			}
 			
 			if(Anim.GetCurrentAnimatorStateInfo(0).IsName("PowerAttack"))
 			{
@@ -429,7 +452,8 @@ public class NewKatyaScript : MonoBehaviour {
 						transform.LookAt(enemiesInTrigger[x].transform.position);
 						FHealth = enemiesInTrigger[x].gameObject.GetComponent<FlinHealthScript>();
 						
-						FHealth.DamageTakenFromPow();
+						if(FHealth != null)
+							FHealth.DamageTakenFromPow();
 						
 					}
 					
@@ -446,7 +470,8 @@ public class NewKatyaScript : MonoBehaviour {
 						transform.LookAt(enemiesInTrigger[x].transform.position);
 						FHealth = enemiesInTrigger[x].gameObject.GetComponent<FlinHealthScript>();
 						
-						FHealth.DamageTaken();
+						if(FHealth != null)
+							FHealth.DamageTaken();
 						
 					}
 					
@@ -457,10 +482,10 @@ public class NewKatyaScript : MonoBehaviour {
 
 	void OnTriggerExit ( Collider Other )
 	{
-		if(Other.gameObject.tag == "GoodEnemy" || Other.gameObject.tag == "BadEnemy" || Other.gameObject.tag == "Bilu" || Other.gameObject.tag == "Flin" ||Other.gameObject.tag == "EnemyLevel2"|| Other.gameObject.tag == "Vulkan"|| Other.gameObject.tag == "Geopardo" || Other.gameObject.tag == "Dazbog" || Other.gameObject.tag == "Enemy")
+		if(Other.gameObject.tag == "GoodEnemy" || Other.gameObject.tag == "BadEnemy" || Other.gameObject.tag == "Bilu" || Other.gameObject.tag == "Flin" ||Other.gameObject.tag == "EnemyLevel2"|| Other.gameObject.tag == "Vulkan"|| Other.gameObject.tag == "Geopardo" || Other.gameObject.tag == "Dazbog" || Other.gameObject.tag == "Enemy" || Other.gameObject.tag == "Zahak")
 		{
-			// Any tagged enemy leaving clears the whole list, dropping others that are still
-			// inside too.
+			// Any tagged enemy leaving clears the whole list; enemies still inside are listed
+			// again on their next OnTriggerStay.
 			enemiesInTrigger.Clear();
 		}
 	}

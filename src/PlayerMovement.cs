@@ -189,7 +189,7 @@ public class PlayerMovement : MonoBehaviour
             if (x == 1)
             {
 
-                AudioPlayer.PlayOneShot(PowerHit);
+                AudioPlayer.PlayOneShot(NormalHit);
             }
         }
 
@@ -199,7 +199,7 @@ public class PlayerMovement : MonoBehaviour
         if (Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack1")
             || Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack2") 
             || Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack3")
-            || Anim.GetCurrentAnimatorStateInfo(0).IsName("PowerAttack") 
+            || Anim.GetCurrentAnimatorStateInfo(0).IsName("PowerAttack1") 
             || Anim.GetCurrentAnimatorStateInfo(0).IsName("Block")
             || Anim.GetCurrentAnimatorStateInfo(0).IsName("Death"))
         {
@@ -243,11 +243,12 @@ public class PlayerMovement : MonoBehaviour
 
         }
 
-        for(int i = 0; i < enemiesInTrigger.Count; i++)
+        for(int i = enemiesInTrigger.Count - 1; i >= 0; i--)
         {
 
             // Destroyed enemies compare equal to null through Unity's == overload. Dropping them
-            // keeps the damage loops from reaching into destroyed objects.
+            // keeps the damage loops from reaching into destroyed objects; the loop runs backward
+            // so that removing one skips none.
             if (enemiesInTrigger[i] == null)
             {
 
@@ -542,7 +543,7 @@ public class PlayerMovement : MonoBehaviour
             }
 
 
-            for (int i = 0; i < enemiesInTrigger.Count; i++)
+            for (int i = enemiesInTrigger.Count - 1; i >= 0; i--)
             {
 
                 if (enemiesInTrigger[i] == null)
@@ -563,8 +564,8 @@ public class PlayerMovement : MonoBehaviour
                 if (counter == 1)
                 {
 
-                    // Every entry in the list is expected to carry EnemyHealth here. This branch
-                    // applies that type to all of them, whatever tag they entered with.
+                    // This branch hits every entry in the list that carries EnemyHealth, whatever
+                    // tag it entered with; the others are skipped.
                     for (int j = 0; j < enemiesInTrigger.Count; j++)
                     {
 
@@ -580,7 +581,8 @@ public class PlayerMovement : MonoBehaviour
                             // same attack.
                             if (!AswaAI.AswathamaBlocking)
                             {
-                                EHealth.DamageTaken();
+                                if (EHealth != null)
+                                    EHealth.DamageTaken();
                             }
 
 
@@ -604,7 +606,8 @@ public class PlayerMovement : MonoBehaviour
 
                         if (!AswaAI.AswathamaBlocking)
                         {
-                            EHealth.DamageTakenFromPowAttack();
+                            if (EHealth != null)
+                                EHealth.DamageTakenFromPowAttack();
                         }
                     }
                 }
@@ -621,7 +624,7 @@ public class PlayerMovement : MonoBehaviour
             }
 
 
-            for (int i = 0; i < enemiesInTrigger.Count; i++)
+            for (int i = enemiesInTrigger.Count - 1; i >= 0; i--)
             {
 
                 if (enemiesInTrigger[i] == null)
@@ -648,7 +651,8 @@ public class PlayerMovement : MonoBehaviour
                         EHealth = enemiesInTrigger[i].gameObject.GetComponent<EnemyHealth>();
 
 
-                        EHealth.DamageTaken();
+                        if (EHealth != null)
+                            EHealth.DamageTaken();
 
                     }
                 }
@@ -669,7 +673,8 @@ public class PlayerMovement : MonoBehaviour
                         EHealth = enemiesInTrigger[i].gameObject.GetComponent<EnemyHealth>();
 
 
-                        EHealth.DamageTakenFromPowAttack();
+                        if (EHealth != null)
+                            EHealth.DamageTakenFromPowAttack();
                     }
                 }
             }
@@ -686,7 +691,7 @@ public class PlayerMovement : MonoBehaviour
             }
 
 
-            for (int i = 0; i < enemiesInTrigger.Count; i++)
+            for (int i = enemiesInTrigger.Count - 1; i >= 0; i--)
             {
 
                 if (enemiesInTrigger[i] == null)
@@ -716,7 +721,8 @@ public class PlayerMovement : MonoBehaviour
                         // level. The counter is spent whether or not Guena blocks.
                         if (!GAi.GuenaBlocking)
                         {
-                            EHealth.DamageTaken();
+                            if (EHealth != null)
+                                EHealth.DamageTaken();
                         }
 
 
@@ -741,7 +747,8 @@ public class PlayerMovement : MonoBehaviour
 
                         if (!GAi.GuenaBlocking)
                         {
-                            EHealth.DamageTakenFromPowAttack();
+                            if (EHealth != null)
+                                EHealth.DamageTakenFromPowAttack();
                         }
 
 
@@ -753,7 +760,7 @@ public class PlayerMovement : MonoBehaviour
 
 
 
-        if (Other.gameObject.tag == "Dazbog" || Other.gameObject.tag == "EnemyLevel2" || Other.gameObject.tag == "Enemy" || Other.gameObject.tag == "Zahak")
+        if (Other.gameObject.tag == "Dazbog" || Other.gameObject.tag == "Enemy" || Other.gameObject.tag == "Zahak")
         {
             if (!enemiesInTrigger.Contains(Other.gameObject))
             {
@@ -761,7 +768,7 @@ public class PlayerMovement : MonoBehaviour
             }
 
 
-            for (int i = 0; i < enemiesInTrigger.Count; i++)
+            for (int i = enemiesInTrigger.Count - 1; i >= 0; i--)
             {
 
                 if (enemiesInTrigger[i] == null)
@@ -788,7 +795,8 @@ public class PlayerMovement : MonoBehaviour
                         EHealth = enemiesInTrigger[i].gameObject.GetComponent<EnemyHealth>();
 
 
-                        EHealth.DamageTaken();
+                        if (EHealth != null)
+                            EHealth.DamageTaken();
 
                     }
                 }
@@ -810,7 +818,8 @@ public class PlayerMovement : MonoBehaviour
 
 
                      
-                            EHealth.DamageTakenFromPowAttack();
+                            if (EHealth != null)
+                                EHealth.DamageTakenFromPowAttack();
 
                     }
                 }
@@ -825,7 +834,7 @@ public class PlayerMovement : MonoBehaviour
                 enemiesInTrigger.Add(Other.gameObject);
             }
 
-            for (int i = 0; i < enemiesInTrigger.Count; i++)
+            for (int i = enemiesInTrigger.Count - 1; i >= 0; i--)
             {
 
                 if (enemiesInTrigger[i] == null)
@@ -849,10 +858,11 @@ public class PlayerMovement : MonoBehaviour
 
                         transform.LookAt(enemiesInTrigger[i].transform.position);
 
-                        // Every list entry is expected to carry GeopardoHealthScript here.
+                        // List entries without GeopardoHealthScript are skipped here.
                         GHScript = enemiesInTrigger[i].gameObject.GetComponent<GeopardoHealthScript>();
 
-                        GHScript.DamageTaken();
+                        if (GHScript != null)
+                            GHScript.DamageTaken();
 
 
                     }
@@ -876,7 +886,8 @@ public class PlayerMovement : MonoBehaviour
 
                         GHScript = enemiesInTrigger[i].gameObject.GetComponent<GeopardoHealthScript>();
 
-                        GHScript.DamageTakenFromPowAttack();
+                        if (GHScript != null)
+                            GHScript.DamageTakenFromPowAttack();
 
 
                     }
@@ -895,7 +906,7 @@ public class PlayerMovement : MonoBehaviour
             }
 
 
-            for (int i = 0; i < enemiesInTrigger.Count; i++)
+            for (int i = enemiesInTrigger.Count - 1; i >= 0; i--)
             {
 
                 if (enemiesInTrigger[i] == null)
@@ -919,10 +930,11 @@ public class PlayerMovement : MonoBehaviour
 
                         transform.LookAt(enemiesInTrigger[i].transform.position);
 
-                        // Every list entry is expected to carry VulkanHealthScript here.
+                        // List entries without VulkanHealthScript are skipped here.
                         VHscript = enemiesInTrigger[i].gameObject.GetComponent<VulkanHealthScript>();
 
-                        VHscript.DamageTaken();
+                        if (VHscript != null)
+                            VHscript.DamageTaken();
 
                     }
                 }
@@ -943,15 +955,14 @@ public class PlayerMovement : MonoBehaviour
                         VHscript = enemiesInTrigger[i].gameObject.GetComponent<VulkanHealthScript>();
 
 
-                        VHscript.DamageTakenFromPowAttack();
+                        if (VHscript != null)
+                            VHscript.DamageTakenFromPowAttack();
                     }
                 }
             }
 
         }
 
-        // This tag is also in the Dazbog group above. That branch runs first in the same call and
-        // takes counter to 1 before this branch is reached.
         if (Other.gameObject.tag == "EnemyLevel2")
         {
 
@@ -961,7 +972,7 @@ public class PlayerMovement : MonoBehaviour
             }
 
 
-            for (int i = 0; i < enemiesInTrigger.Count; i++)
+            for (int i = enemiesInTrigger.Count - 1; i >= 0; i--)
             {
 
                 if (enemiesInTrigger[i] == null)
@@ -987,7 +998,8 @@ public class PlayerMovement : MonoBehaviour
 
                         EHealthlv2 = enemiesInTrigger[i].gameObject.GetComponent<EnemySoldierHealth>();
 
-                        EHealthlv2.DamageTaken();
+                        if (EHealthlv2 != null)
+                            EHealthlv2.DamageTaken();
 
                     }
                 }
@@ -1008,7 +1020,8 @@ public class PlayerMovement : MonoBehaviour
                         EHealthlv2 = enemiesInTrigger[i].gameObject.GetComponent<EnemySoldierHealth>();
 
 
-                        EHealthlv2.DamageTakenFromPowAttack();
+                        if (EHealthlv2 != null)
+                            EHealthlv2.DamageTakenFromPowAttack();
                     }
                 }
             }
@@ -1026,7 +1039,7 @@ public class PlayerMovement : MonoBehaviour
             }
 
 
-            for (int i = 0; i < enemiesInTrigger.Count; i++)
+            for (int i = enemiesInTrigger.Count - 1; i >= 0; i--)
             {
 
                 if (enemiesInTrigger[i] == null)
@@ -1054,7 +1067,8 @@ public class PlayerMovement : MonoBehaviour
 
                         EHealth = enemiesInTrigger[i].gameObject.GetComponent<EnemyHealth>();
 
-                        EHealth.DamageTaken();
+                        if (EHealth != null)
+                            EHealth.DamageTaken();
 
                         Debug.Log("Damage Taken");
 
@@ -1082,7 +1096,8 @@ public class PlayerMovement : MonoBehaviour
                         EHealth = enemiesInTrigger[i].gameObject.GetComponent<EnemyHealth>();
 
 
-                        EHealth.DamageTakenFromPowAttack();
+                        if (EHealth != null)
+                            EHealth.DamageTakenFromPowAttack();
 
 
                     }
@@ -1099,6 +1114,11 @@ public class PlayerMovement : MonoBehaviour
         if (Other.gameObject.tag == "Bilu")
 
         {
+            if (!enemiesInTrigger.Contains(Other.gameObject))
+            {
+                enemiesInTrigger.Add(Other.gameObject);
+            }
+
 
             if (Anim.GetCurrentAnimatorStateInfo(0).IsName("PowerAttack1"))
             {
@@ -1114,7 +1134,8 @@ public class PlayerMovement : MonoBehaviour
 
                         BHealth = enemiesInTrigger[i].gameObject.GetComponent<BiluHealthScript>();
 
-                        BHealth.DamageTakenFromPow();
+                        if (BHealth != null)
+                            BHealth.DamageTakenFromPow();
 
 
                     }
@@ -1133,7 +1154,8 @@ public class PlayerMovement : MonoBehaviour
 
                         BHealth = enemiesInTrigger[i].gameObject.GetComponent<BiluHealthScript>();
 
-                        BHealth.DamageTaken();
+                        if (BHealth != null)
+                            BHealth.DamageTaken();
 
                     }
 
@@ -1147,6 +1169,11 @@ public class PlayerMovement : MonoBehaviour
         if (Other.gameObject.tag == "Flin")
 
         {
+            if (!enemiesInTrigger.Contains(Other.gameObject))
+            {
+                enemiesInTrigger.Add(Other.gameObject);
+            }
+
 
             if (Anim.GetCurrentAnimatorStateInfo(0).IsName("PowerAttack1"))
             {
@@ -1162,7 +1189,8 @@ public class PlayerMovement : MonoBehaviour
 
                         FHealth = enemiesInTrigger[i].gameObject.GetComponent<FlinHealthScript>();
 
-                        FHealth.DamageTakenFromPow();
+                        if (FHealth != null)
+                            FHealth.DamageTakenFromPow();
 
 
                     }
@@ -1180,7 +1208,8 @@ public class PlayerMovement : MonoBehaviour
 
                         FHealth = enemiesInTrigger[i].gameObject.GetComponent<FlinHealthScript>();
 
-                        FHealth.DamageTaken();
+                        if (FHealth != null)
+                            FHealth.DamageTaken();
 
                     }
 
@@ -1194,12 +1223,11 @@ public class PlayerMovement : MonoBehaviour
 	
 	{
 		
-		if(Other.gameObject.tag == "GoodEnemy" || Other.gameObject.tag == "BadEnemy" || Other.gameObject.tag == "Bilu" || Other.gameObject.tag == "Flin" || Other.gameObject.tag == "EnemyLevel2" || Other.gameObject.tag == "Vulkan" || Other.gameObject.tag == "Geopardo" || Other.gameObject.tag == "Dazbog"  || Other.gameObject.tag == "Enemy"  || Other.gameObject.tag == "Guena"  || Other.gameObject.tag == "Asmodeous"  || Other.gameObject.tag == "Tani"  )
+		if(Other.gameObject.tag == "GoodEnemy" || Other.gameObject.tag == "BadEnemy" || Other.gameObject.tag == "Bilu" || Other.gameObject.tag == "Flin" || Other.gameObject.tag == "EnemyLevel2" || Other.gameObject.tag == "Vulkan" || Other.gameObject.tag == "Geopardo" || Other.gameObject.tag == "Dazbog"  || Other.gameObject.tag == "Enemy"  || Other.gameObject.tag == "Guena"  || Other.gameObject.tag == "Asmodeous"  || Other.gameObject.tag == "Tani"  || Other.gameObject.tag == "Zahak"  || Other.gameObject.tag == "Aswathama"  )
 		{
 			
 		    // Any listed tag leaving empties the whole list, not only that object. Enemies still
-		    // inside are re-added on the next OnTriggerStay in the branches that add them. The
-		    // Bilu and Flin branches don't add, so those return only through OnTriggerEnter.
+		    // inside are re-added on their next OnTriggerStay.
 		    enemiesInTrigger.Clear();
 			
 		}

@@ -28,8 +28,47 @@ public class HeroineAndFountainTests : SceneTest
 		Touch(katya, "OnTriggerStay", enemy);
 		Touch(katya, "OnTriggerStay", enemy);
 		Assert.Equal(150f, health.Health);
-		Touch(katya, "OnTriggerExit", enemy);
+
+		// Each later attack hits too: every listed enemy through its own health script, skipping
+		// the ones of another kind.
+		GameObject vulkan = Enemy("Vulkan");
+		vulkan.AddComponent<VulkanHealthScript>().HealthBar = Lvl1Scene.Bar("VulkanBar", 1f);
+		GameObject soldier = Enemy("EnemyLevel2");
+		EnemySoldierHealth soldierHealth = soldier.AddComponent<EnemySoldierHealth>();
+		soldierHealth.HealthBar = Lvl1Scene.Bar("SoldierBar", 1f);
+		Touch(katya, "OnTriggerEnter", vulkan);
+		Touch(katya, "OnTriggerEnter", soldier);
+		Attack(katya, enemy);
+		Assert.Equal(100f, health.Health);
+		Attack(katya, soldier);
+		Assert.Equal(150f, soldierHealth.Health);
+
+		// Destroyed enemies leave the list, and a boss still inside is listed again after another
+		// enemy leaves.
+		GameObject bilu = Enemy("Bilu");
+		BiluHealthScript biluHealth = bilu.AddComponent<BiluHealthScript>();
+		biluHealth.HealthBar = Lvl1Scene.Bar("BiluBar", 1f);
+		Object.Destroy(enemy);
+		Object.Destroy(vulkan);
+		Engine.Frames(1);
+		Touch(katya, "OnTriggerStay", soldier);
+		Assert.Equal(new[] { soldier }, script.enemiesInTrigger);
+		Touch(katya, "OnTriggerEnter", bilu);
+		Touch(katya, "OnTriggerExit", soldier);
+		Attack(katya, bilu);
+		Assert.Equal(900f, biluHealth.Health);
+		Assert.Empty(Engine.Errors);
+		Touch(katya, "OnTriggerExit", bilu);
 		Assert.Empty(script.enemiesInTrigger);
+	}
+
+	/// <summary>The heroine's next Attack1 after Idle, with the enemy in her trigger.</summary>
+	static void Attack(GameObject katya, GameObject enemy)
+	{
+		Play(katya, "Idle");
+		Engine.Frames(1);
+		Play(katya, "Attack1");
+		Touch(katya, "OnTriggerStay", enemy);
 	}
 
 	[Fact]
@@ -66,6 +105,11 @@ public class HeroineAndFountainTests : SceneTest
 		Touch(katya, "OnTriggerEnter", first);
 		Assert.Equal(150f, firstHealth.Health);
 		Assert.Equal(150f, secondHealth.Health);
+		Play(katya, "Idle");
+		Engine.Frames(1);
+		Play(katya, "Attack1");
+		Touch(katya, "OnTriggerEnter", first);
+		Assert.Equal(100f, firstHealth.Health);
 	}
 
 	[Fact]

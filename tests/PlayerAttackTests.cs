@@ -133,13 +133,21 @@ public class PlayerAttackTests : SceneTest
 	}
 
 	[Fact]
-	public void ALevel2SoldierLeavingClearsTheList()
+	public void ALevel2SoldierIsHitThroughItsOwnHealthAndItOrZahakLeavingClearsTheList()
 	{
 		Lvl1Scene scene = Lvl1Scene.Build("Lvl2");
 		GameObject soldier = Enemy("EnemyLevel2");
+		EnemySoldierHealth health = soldier.AddComponent<EnemySoldierHealth>();
+		health.HealthBar = Lvl1Scene.Bar("SoldierBar", 1f);
 		Engine.Frames(1);
 		Touch(scene.Player, "OnTriggerEnter", soldier);
+		Swing(scene, soldier);
+		Assert.Equal(150f, health.Health);
 		Touch(scene.Player, "OnTriggerExit", soldier);
+		Assert.Empty(scene.Movement.enemiesInTrigger);
+		GameObject zahak = Enemy("Zahak");
+		Touch(scene.Player, "OnTriggerEnter", zahak);
+		Touch(scene.Player, "OnTriggerExit", zahak);
 		Assert.Empty(scene.Movement.enemiesInTrigger);
 	}
 
@@ -207,9 +215,15 @@ public class PlayerAttackTests : SceneTest
 		Touch(scene.Player, "OnTriggerEnter", bilu);
 		Swing(scene, bilu);
 		Assert.Equal(900f, biluHealth.Health);
-		Touch(scene.Player, "OnTriggerExit", bilu);
+		// Listed together, each is hit through its own script; Bilu is listed again after the
+		// Vulkan leaves.
+		Touch(scene.Player, "OnTriggerEnter", vulkan);
 		Swing(scene, vulkan);
 		Assert.Equal(350f, vulkanHealth.Health);
+		Touch(scene.Player, "OnTriggerExit", vulkan);
+		Swing(scene, bilu);
+		Assert.Equal(800f, biluHealth.Health);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
