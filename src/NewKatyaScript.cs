@@ -134,7 +134,7 @@ public class NewKatyaScript : MonoBehaviour {
 	void OnTriggerStay( Collider Other)
 	{
 
-		if(Other.gameObject.tag == "Dazbog" || Other.gameObject.tag == "Enemy" || Other.gameObject.tag == "Zahak")
+		if(Other.gameObject.tag == "Dazbog" || Other.gameObject.tag == "EnemyLevel2" || Other.gameObject.tag == "Enemy" || Other.gameObject.tag == "Zahak")
 		{
 			if(!enemiesInTrigger.Contains(Other.gameObject))
 			{

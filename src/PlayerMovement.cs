@@ -760,7 +760,7 @@ public class PlayerMovement : MonoBehaviour
 
 
 
-        if (Other.gameObject.tag == "Dazbog" || Other.gameObject.tag == "Enemy" || Other.gameObject.tag == "Zahak")
+        if (Other.gameObject.tag == "Dazbog" || Other.gameObject.tag == "EnemyLevel2" || Other.gameObject.tag == "Enemy" || Other.gameObject.tag == "Zahak")
         {
             if (!enemiesInTrigger.Contains(Other.gameObject))
             {
@@ -963,6 +963,8 @@ public class PlayerMovement : MonoBehaviour
 
         }
 
+        // This tag is also in the Dazbog group above. That branch runs first in the same call and
+        // takes counter to 1 before this branch is reached.
         if (Other.gameObject.tag == "EnemyLevel2")
         {
 

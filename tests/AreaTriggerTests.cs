@@ -31,15 +31,6 @@ public class AreaTriggerTests : SceneTest
 		return ai;
 	}
 
-	Dazbog_Soldiers DazbogSoldier()
-	{
-		GameObject body = Enemy("EnemyLevel2", 30f);
-		Health(body);
-		Dazbog_Soldiers ai = body.AddComponent<Dazbog_Soldiers>();
-		ai.Playertarget = scene.Player;
-		return ai;
-	}
-
 	/// <summary>Something that is not the player walks in first and changes nothing; then the
 	/// player walks in.</summary>
 	void Enter(Component area)
@@ -151,7 +142,7 @@ public class AreaTriggerTests : SceneTest
 			Assert.True(Engine.Get<bool>(area, "Activator1"));
 		}
 
-		Dazbog_Soldiers[] soldiers = Enumerable.Range(0, 4).Select(i => DazbogSoldier()).ToArray();
+		Dazbog_Soldiers[] soldiers = Enumerable.Range(0, 4).Select(i => Level2Soldier(scene.Player, 30f)).ToArray();
 		Lv2AreaActivator4 last = Make("Area4").AddComponent<Lv2AreaActivator4>();
 		last.Barrier = Make("Barrier4");
 		last.DazbogSoldier = soldiers.Select(s => s.gameObject).ToArray();
@@ -249,7 +240,7 @@ public class AreaTriggerTests : SceneTest
 		Health(dazbogBody, 500f);
 		DazbogAI dazbog = dazbogBody.AddComponent<DazbogAI>();
 		dazbog.PlayerTarget = scene.Player;
-		Dazbog_Soldiers[] soldiers = { DazbogSoldier(), DazbogSoldier() };
+		Dazbog_Soldiers[] soldiers = { Level2Soldier(scene.Player, 30f), Level2Soldier(scene.Player, 30f) };
 		PlayerTriggerArea2 area = Make("Area").AddComponent<PlayerTriggerArea2>();
 		area.Dazbog = dazbogBody;
 		area.GoodEnemy = new[] { Good().gameObject };

@@ -33,15 +33,15 @@ public class HeroineAndFountainTests : SceneTest
 		// the ones of another kind.
 		GameObject vulkan = Enemy("Vulkan");
 		vulkan.AddComponent<VulkanHealthScript>().HealthBar = Lvl1Scene.Bar("VulkanBar", 1f);
-		GameObject soldier = Enemy("EnemyLevel2");
-		EnemySoldierHealth soldierHealth = soldier.AddComponent<EnemySoldierHealth>();
-		soldierHealth.HealthBar = Lvl1Scene.Bar("SoldierBar", 1f);
+		GameObject soldier = Level2Soldier(katya).gameObject;
+		EnemyHealth soldierHealth = soldier.GetComponent<EnemyHealth>();
 		Touch(katya, "OnTriggerEnter", vulkan);
 		Touch(katya, "OnTriggerEnter", soldier);
 		Attack(katya, enemy);
 		Assert.Equal(100f, health.Health);
-		Attack(katya, soldier);
 		Assert.Equal(150f, soldierHealth.Health);
+		Attack(katya, soldier);
+		Assert.Equal(100f, soldierHealth.Health);
 
 		// Destroyed enemies leave the list, and a boss still inside is listed again after another
 		// enemy leaves.

@@ -136,9 +136,8 @@ public class PlayerAttackTests : SceneTest
 	public void ALevel2SoldierIsHitThroughItsOwnHealthAndItOrZahakLeavingClearsTheList()
 	{
 		Lvl1Scene scene = Lvl1Scene.Build("Lvl2");
-		GameObject soldier = Enemy("EnemyLevel2");
-		EnemySoldierHealth health = soldier.AddComponent<EnemySoldierHealth>();
-		health.HealthBar = Lvl1Scene.Bar("SoldierBar", 1f);
+		GameObject soldier = Level2Soldier(scene.Player).gameObject;
+		EnemyHealth health = soldier.GetComponent<EnemyHealth>();
 		Engine.Frames(1);
 		Touch(scene.Player, "OnTriggerEnter", soldier);
 		Swing(scene, soldier);

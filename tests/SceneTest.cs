@@ -73,6 +73,17 @@ public abstract class SceneTest
 		return script;
 	}
 
+	/// <summary>A level 2 soldier as the program has it: tagged "EnemyLevel2", with EnemyHealth and
+	/// Dazbog_Soldiers.</summary>
+	protected static Dazbog_Soldiers Level2Soldier(GameObject player, float x = 1f)
+	{
+		GameObject body = Enemy("EnemyLevel2", x);
+		Health(body);
+		Dazbog_Soldiers ai = body.AddComponent<Dazbog_Soldiers>();
+		ai.Playertarget = player;
+		return ai;
+	}
+
 	/// <summary>The enemy, placed at x 10, stays put for a second; once woken it closes in on the
 	/// player at the origin for a second and stands near x.</summary>
 	protected static void WaitsThenChases(Component enemy, System.Action wake, float x)
