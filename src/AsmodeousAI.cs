@@ -91,7 +91,7 @@ public class AsmodeousAI : MonoBehaviour {
         coinCount++;
         if (coinCount == 1)
         {
-            GameObject cc = (GameObject)Instantiate(Coin100Prefab, transform.position, Quaternion.identity);
+            Instantiate(Coin100Prefab, transform.position, Quaternion.identity);
         }
     }
     void Attacking()

@@ -118,7 +118,7 @@ public class BiluAIScript : MonoBehaviour
             x++;
             if (x == 1)
             {
-                GameObject Coin = Instantiate(CoinPrefab, transform.position, Quaternion.identity);
+                Instantiate(CoinPrefab, transform.position, Quaternion.identity);
             }
             FlowChart4.SetActive(true);
             anim.SetBool("CanWalk", false);

@@ -88,7 +88,7 @@ if(Triggered && AttackKatya){
 		// Waits just under the three-second Destroy, so the coin appears before the soldier is
 		// removed.
 		yield return new WaitForSeconds(2.95F);
-		GameObject Coin = (GameObject)Instantiate(CoinPrefab, transform.position, Quaternion.identity);
+		Instantiate(CoinPrefab, transform.position, Quaternion.identity);
 	}
 
 	void OnTriggerEnter(Collider Other)

@@ -101,7 +101,7 @@ public class Enemy2AI : MonoBehaviour
     IEnumerator SpawnCoin()
     {
         yield return new WaitForSeconds(2.9f);
-        GameObject Coin = Instantiate(CoinPrefab, transform.position, Quaternion.identity);
+        Instantiate(CoinPrefab, transform.position, Quaternion.identity);
     }
 
     void OnTriggerEnter(Collider Other)

@@ -87,7 +87,7 @@ public class EnemyLv6AI : MonoBehaviour {
     IEnumerator SpawnCoin()
     {
         yield return new WaitForSeconds(0.3f);
-        GameObject Coin = (GameObject)Instantiate(CoinPrefab, transform.position, Quaternion.identity);
+        Instantiate(CoinPrefab, transform.position, Quaternion.identity);
     }
     void OnTriggerEnter(Collider Other)
     {

@@ -106,7 +106,7 @@ public class FlinAIScript : MonoBehaviour
             x++;
             if (x == 1)
             {
-                GameObject Coin = Instantiate(CoinPrefab, transform.position, Quaternion.identity);
+                Instantiate(CoinPrefab, transform.position, Quaternion.identity);
             }
             FlowChart3.SetActive(true);
         }

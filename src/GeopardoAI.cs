@@ -25,7 +25,7 @@ public GameObject playerTarget;
 	IEnumerator SpawnCoin()
 	{
 		yield return new WaitForSeconds(2.95F);
-		GameObject CC = (GameObject)Instantiate(Coin100prefab, transform.position, Quaternion.identity);
+		Instantiate(Coin100prefab, transform.position, Quaternion.identity);
 	}
 	
 	/// <summary>

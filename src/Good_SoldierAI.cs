@@ -58,7 +58,7 @@ public class Good_SoldierAI : MonoBehaviour
     IEnumerator SpawnCoin()
     {
         yield return new WaitForSeconds(2.9f);
-        GameObject Coin = Instantiate(CoinPrefab, transform.position, Quaternion.identity);
+        Instantiate(CoinPrefab, transform.position, Quaternion.identity);
     }
 
     public void CheckIfPlayerDied()

@@ -99,7 +99,7 @@ public class GuenaAI : MonoBehaviour {
         if (!coinSpawned)
         {
             coinSpawned = true;
-            GameObject cc = (GameObject)Instantiate(Coin100Prefab, transform.position, Quaternion.identity);
+            Instantiate(Coin100Prefab, transform.position, Quaternion.identity);
         }
     }
     void Attacking()

@@ -339,7 +339,7 @@ public class PlayerMovement : MonoBehaviour
             for (int i = 0; i < 6; i++)
             {
 
-                GameObject ef = (GameObject)Instantiate(FireEffectPrefab, Effect[i].position, Quaternion.identity);
+                Instantiate(FireEffectPrefab, Effect[i].position, Quaternion.identity);
 
 
             }
@@ -383,7 +383,7 @@ public class PlayerMovement : MonoBehaviour
             for (int i = 0; i < 6; i++)
             {
 
-                GameObject ef = (GameObject)Instantiate(LightingEffectPrefab, Effect[i].position, Quaternion.identity);
+                Instantiate(LightingEffectPrefab, Effect[i].position, Quaternion.identity);
 
 
             }

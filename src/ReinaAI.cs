@@ -90,7 +90,7 @@ public class ReinaAI : MonoBehaviour
 		IEnumerator SpawnCoin ()
 		{
 				yield return new WaitForSeconds (2.9F);
-				GameObject cc = (GameObject)Instantiate (Coin50prefab, transform.position, Quaternion.identity);
+				Instantiate (Coin50prefab, transform.position, Quaternion.identity);
 		}
 	
 		void OnTriggerEnter (Collider Other)

@@ -108,7 +108,7 @@ public class SoldierAI : MonoBehaviour
 	IEnumerator SpawnCoin()
 	{
 		yield return new WaitForSeconds(2.95F);
-		GameObject Coin = (GameObject)Instantiate(CoinPrefab, transform.position, Quaternion.identity);
+		Instantiate(CoinPrefab, transform.position, Quaternion.identity);
 	}
 	
 	void OnTriggerEnter(Collider Other)

@@ -147,7 +147,7 @@ public class TaniAI : MonoBehaviour {
         if (!coinSpawned)
         {
             coinSpawned = true;
-            GameObject cc = (GameObject)Instantiate(Coin100Prefab, transform.position, Quaternion.identity);
+            Instantiate(Coin100Prefab, transform.position, Quaternion.identity);
         }
     }
     void Attacking()

@@ -79,7 +79,7 @@ public class VulkanAI : MonoBehaviour
 	{
 		// The coin appears at 2.9 s, just before the 3 s Destroy.
 		yield return new WaitForSeconds(2.9F);
-		GameObject cc = (GameObject)Instantiate(Coin50prefab, transform.position, Quaternion.identity);
+		Instantiate(Coin50prefab, transform.position, Quaternion.identity);
 	}
 	
 	void OnTriggerEnter(Collider Other)

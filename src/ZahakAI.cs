@@ -132,11 +132,11 @@ public class ZahakAI : MonoBehaviour
         yield return new WaitForSeconds(2.2f);
         if(y==0 && CanAttack)
         {
-            GameObject p1 = (GameObject)Instantiate(Particle1Prefab, PlayerTarget.transform.position, Quaternion.identity);
+            Instantiate(Particle1Prefab, PlayerTarget.transform.position, Quaternion.identity);
         }
         else if(CanAttack)
         {
-            GameObject p2 = (GameObject)Instantiate(Particle2Prefab, PlayerTarget.transform.position, Quaternion.identity);
+            Instantiate(Particle2Prefab, PlayerTarget.transform.position, Quaternion.identity);
         }
     }
     /// <summary>
