@@ -23,7 +23,7 @@ public class PlayerAttributes : MonoBehaviour {
 	public AudioClip TakeHit;
 	public AudioSource AudioPlayer;
 
-	private int x;
+	private int takeHitFrames;
 	// Use this for initialization
 	void Start () {
 		AudioPlayer = GetComponent<AudioSource>();
@@ -71,8 +71,8 @@ public class PlayerAttributes : MonoBehaviour {
 		{
 			// Counts frames spent in TakeHit so the hit sound plays once; ResetHit zeroes it for
 			// the next hit.
-			x++;
-			if(x == 1)
+			takeHitFrames++;
+			if(takeHitFrames == 1)
 			{
 				AudioPlayer.PlayOneShot(TakeHit);
 				
@@ -140,7 +140,7 @@ public class PlayerAttributes : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(0.1f);
 		Anim.SetBool("CanTakeHit", false);
-		x = 0 ;
+		takeHitFrames = 0 ;
 	}
 
 	public void PowerHit()
@@ -171,26 +171,26 @@ public class PlayerAttributes : MonoBehaviour {
 	{
 		// Refills consume one stored charge from PlayerPrefs and do nothing when the count is zero
 		// or absent.
-		int x = PlayerPrefs.GetInt("Health");
-		if(x > 0)
+		int charges = PlayerPrefs.GetInt("Health");
+		if(charges > 0)
 		{
 			AmountHealth = 1;
 			HealthBar.fillAmount = AmountHealth;
-			x--;
-			PlayerPrefs.SetInt("Health" , x);
+			charges--;
+			PlayerPrefs.SetInt("Health" , charges);
 		}
 
 	}
 
 	public void RefillMana()
 	{
-		int x  = PlayerPrefs.GetInt("Mana");
-		if(x > 0)
+		int charges  = PlayerPrefs.GetInt("Mana");
+		if(charges > 0)
 		{
 			AmountPower = 1;
 			PowerBar.fillAmount = AmountPower;
-			x--;
-			PlayerPrefs.SetInt("Mana" , x);
+			charges--;
+			PlayerPrefs.SetInt("Mana" , charges);
 		}
 	}
 	

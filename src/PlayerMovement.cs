@@ -46,7 +46,7 @@ public class PlayerMovement : MonoBehaviour
 
     public ETCJoystick Joystick;
 
-    int x = 0;
+    int attackFrames = 0;
     int y = 0;
 
 
@@ -55,7 +55,7 @@ public class PlayerMovement : MonoBehaviour
     public AudioClip Takehit;
     public AudioClip Death;
     public AudioSource AudioPlayer;
-    int z = 0;
+    int deathFrames = 0;
 
     private VulkanHealthScript VHscript;
     private GeopardoHealthScript GHScript;
@@ -132,11 +132,11 @@ public class PlayerMovement : MonoBehaviour
 
         if (Anim.GetCurrentAnimatorStateInfo(0).IsName("Death") )
         {
-            z++;
+            deathFrames++;
 
-            // z limits the death sound to one play per stay in Death. Every later frame puts
-            // volume and pitch back to 1 for other clips.
-            if (z == 1)
+            // deathFrames limits the death sound to one play per stay in Death. Every later frame
+            // puts volume and pitch back to 1 for other clips.
+            if (deathFrames == 1)
             {
                 AudioPlayer.volume = 0.7f;
                 AudioPlayer.pitch = 0.5f; 
@@ -168,12 +168,12 @@ public class PlayerMovement : MonoBehaviour
         if (Anim.GetCurrentAnimatorStateInfo(0).IsName("PowerAttack1"))
         {
 
-            // x is shared with the normal attack sound check below and returns to 0 only in Jog or
-            // Idle. An attack state reached straight from another one therefore plays no sound.
-            // Here it also limits pAttributes.PowerHit to one call per attack.
-            x++;
+            // attackFrames is shared with the normal attack sound check below and returns to 0 only
+            // in Jog or Idle. An attack state reached straight from another one therefore plays no
+            // sound. Here it also limits pAttributes.PowerHit to one call per attack.
+            attackFrames++;
 
-            if (x == 1)
+            if (attackFrames == 1)
             {
                 pAttributes.PowerHit();
 
@@ -184,9 +184,9 @@ public class PlayerMovement : MonoBehaviour
         if (Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack1") ||( Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack2")))
         {
 
-            x++;
+            attackFrames++;
 
-            if (x == 1)
+            if (attackFrames == 1)
             {
 
                 AudioPlayer.PlayOneShot(NormalHit);
@@ -220,8 +220,8 @@ public class PlayerMovement : MonoBehaviour
             // frame, so it eases instead of snapping. At 60 fps a lifetime of 1 falls to about
             // 0.36 after one second.
             MeleeWeaponTrail._lifeTime = Mathf.Lerp(MeleeWeaponTrail._lifeTime, 0, Time.deltaTime);
-            x = 0;
-            z = 0;
+            attackFrames = 0;
+            deathFrames = 0;
 
         }
 
@@ -234,11 +234,11 @@ public class PlayerMovement : MonoBehaviour
 		if (Anim.GetCurrentAnimatorStateInfo(0).IsName ("Idle")) 
 		{
 			// Idle is the only state that rearms trigger damage (counter) and the spell effect
-			// spawns (a, b).
+			// spawns (fireEffectCount, lightningEffectCount).
 			counter = 0;
             y = 0;
-            a = 0;
-            b = 0;
+            fireEffectCount = 0;
+            lightningEffectCount = 0;
 
 
         }
@@ -315,24 +315,24 @@ public class PlayerMovement : MonoBehaviour
             Anim.SetBool("CanPowAttack1", true);
        
 
-            StartCoroutine(Effect2());
+            StartCoroutine(SpawnFireEffects());
         }
     
     }
 
-    int a = 0;
+    int fireEffectCount = 0;
 
-    IEnumerator Effect2()
+    IEnumerator SpawnFireEffects()
     {
 
         // The effects appear 0.8 s after the call.
         yield return new WaitForSeconds(0.8f);
 
-        a++;
+        fireEffectCount++;
 
-        // a allows one spawn until Idle resets it, so repeated calls before Idle play the
-        // animation without effects. CanPowAttack1 is cleared below either way.
-        if (a == 1)
+        // fireEffectCount allows one spawn until Idle resets it, so repeated calls before Idle play
+        // the animation without effects. CanPowAttack1 is cleared below either way.
+        if (fireEffectCount == 1)
         
         {
             // Effect must hold six assigned transforms, and each one gets one effect instance.
@@ -362,22 +362,22 @@ public class PlayerMovement : MonoBehaviour
             Anim.SetBool("CanPowAttack1", true);
 
 
-            StartCoroutine(Effect1());
+            StartCoroutine(SpawnLightningEffects());
         }
 
     }
 
-    int b = 0;
+    int lightningEffectCount = 0;
 
-    IEnumerator Effect1()
+    IEnumerator SpawnLightningEffects()
     {
 
         yield return new WaitForSeconds(0.8f);
 
-        b++;
+        lightningEffectCount++;
 
-        // The same one-shot rule as the fire spell applies here, using b.
-        if (b == 1)
+        // The same one-shot rule as the fire spell applies here, using lightningEffectCount.
+        if (lightningEffectCount == 1)
 
         {
             for (int i = 0; i < 6; i++)
