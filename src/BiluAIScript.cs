@@ -17,7 +17,7 @@ public class BiluAIScript : MonoBehaviour
 
     int counter;
 
-    int x;
+    int deathFrames;
 
     private ButtonsScript BScript;
 
@@ -113,10 +113,10 @@ public class BiluAIScript : MonoBehaviour
             // navAgent is still there.
             Destroy(GetComponent<NavMeshAgent>());
             transform.GetChild(0).gameObject.SetActive(true);
-            // x counts frames since death; only the first frame spawns a coin, so exactly one coin
-            // drops.
-            x++;
-            if (x == 1)
+            // deathFrames counts frames since death; only the first frame spawns a coin, so exactly
+            // one coin drops.
+            deathFrames++;
+            if (deathFrames == 1)
             {
                 Instantiate(CoinPrefab, transform.position, Quaternion.identity);
             }

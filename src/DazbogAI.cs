@@ -19,7 +19,7 @@ public class DazbogAI : MonoBehaviour
 
     public bool Triggered;
 
-    int x;
+    int attackRoll;
 
     public EnemyHealth DHscript;
 
@@ -139,8 +139,8 @@ public class DazbogAI : MonoBehaviour
         {
             Triggered = true;
             // Integer range 0 to 9: values 0 to 4 choose Attack1, 5 to 9 Attack2, an even split.
-            x = Random.Range(0, 10);
-            if (x < 5)
+            attackRoll = Random.Range(0, 10);
+            if (attackRoll < 5)
             {
                 Anim.SetBool("CanAttack1", true);
                 StartCoroutine(ResetAttack1());

@@ -16,7 +16,7 @@ public class FlinAIScript : MonoBehaviour
     private PlayerMovement PMov;
     int counter;
 
-    int x;
+    int deathFrames;
 
     private ButtonsScript BScript;
 
@@ -99,12 +99,13 @@ public class FlinAIScript : MonoBehaviour
             transform.LookAt(Target.transform); // puts pastazas to look at target always
         }
 
-        // Runs every frame after death; the x counter keeps the coin drop to the first frame.
+        // Runs every frame after death; the deathFrames counter keeps the coin drop to the first
+        // frame.
         if (FHealth.IsDead == true)
         {
             transform.GetChild(0).gameObject.SetActive(true);
-            x++;
-            if (x == 1)
+            deathFrames++;
+            if (deathFrames == 1)
             {
                 Instantiate(CoinPrefab, transform.position, Quaternion.identity);
             }

@@ -8,7 +8,7 @@ public GameObject playerTarget;
 	public bool Triggered;
 	//----------------------------
 	private int counter;
-	private float x;
+	private float attackRoll;
 	private GeopardoHealthScript GHScript;
 	private PlayerAttributes pAttributes;
 	public GameObject Coin100prefab;
@@ -80,20 +80,20 @@ public GameObject playerTarget;
 			transform.LookAt(Other.gameObject.transform);
 
 		// A float range of 0 to 20 split into four bands of 5 gives each attack a quarter chance.
-		x = Random.Range(0F, 20F);
-		if(x < 5){
+		attackRoll = Random.Range(0F, 20F);
+		if(attackRoll < 5){
 			Anim.SetBool("CanAttack1", true);
 			StartCoroutine("ResetAttack1");
 		}
-		else if(x >= 5 && x < 10){
+		else if(attackRoll >= 5 && attackRoll < 10){
 			Anim.SetBool("CanAttack2", true);
 			StartCoroutine("ResetAttack2");
 		}
-		else if(x >= 10 && x < 15){
+		else if(attackRoll >= 10 && attackRoll < 15){
 			Anim.SetBool("CanAttack3", true);
 			StartCoroutine("ResetAttack3");
 		}
-		else if (x >= 15){
+		else if (attackRoll >= 15){
 			Anim.SetBool("CanAttack4", true);
 			StartCoroutine("ResetAttack4");
 		}

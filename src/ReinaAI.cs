@@ -9,7 +9,7 @@ public class ReinaAI : MonoBehaviour
 		public bool CanChase;
 		public bool Triggered;
 		//-------------------
-		private int x;
+		private int attackRoll;
 		public EnemyHealth RHscript;
 		private int counter;
 		public GameObject Coin50prefab;
@@ -120,10 +120,10 @@ public class ReinaAI : MonoBehaviour
 		{
 				if (Other.gameObject.tag == "Player") {
 						Triggered = true;
-						// x is 0 to 9; below 5 picks Attack1, otherwise Attack2.
-						x = Random.Range (0, 10);
+						// attackRoll is 0 to 9; below 5 picks Attack1, otherwise Attack2.
+						attackRoll = Random.Range (0, 10);
 			
-						if (x < 5) {
+						if (attackRoll < 5) {
 								Anim.SetBool ("CanAttack1", true);
 								StartCoroutine ("ResetAttack1");
 						} else {

@@ -9,7 +9,7 @@ public class VulkanAI : MonoBehaviour
 	public bool CanChase;
 	public bool Triggered;
 	//-------------------
-	private int x;
+	private int attackRoll;
 	public VulkanHealthScript VHscript;
 	private int counter;
 	private PlayerAttributes pAttributes;
@@ -111,10 +111,10 @@ public class VulkanAI : MonoBehaviour
 		if(Other.gameObject.tag == "Player")
 		{
 			Triggered = true;
-			// x is 0 to 9, splitting evenly between Attack1 and Attack2.
-			x = Random.Range(0, 10);
+			// attackRoll is 0 to 9, splitting evenly between Attack1 and Attack2.
+			attackRoll = Random.Range(0, 10);
 			
-			if(x < 5){
+			if(attackRoll < 5){
 				Anim.SetBool("CanAttack1", true);
 				StartCoroutine("ResetAttack1");
 			}

@@ -14,8 +14,8 @@ public class ZahakAI : MonoBehaviour
     public UnityEngine.NavMeshAgent NavAgent;
     public bool CanChase;
     public bool Triggered;
-    int x;
-    int y;
+    int attackRoll;
+    int attack1Started;
     public GameObject HealthObject;
     public EnemyHealth DHscript;
     int counter = 0;
@@ -92,15 +92,16 @@ public class ZahakAI : MonoBehaviour
             {
 
                 pAttributes.TakeDamageFromBoss();
-                // y records which attack started: 1 for Attack1, 0 for Attack2. PlayAttackParticle
-                // reads it 2.2 s later, so a newer attack in that window overwrites it.
+                // attack1Started records which attack started: 1 for Attack1, 0 for Attack2.
+                // PlayAttackParticle reads it 2.2 s later, so a newer attack in that
+                // window overwrites it.
                 if (Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack1"))
                 {
-                    y = 1;
+                    attack1Started = 1;
                 }
                 else
                 {
-                    y = 0;
+                    attack1Started = 0;
                 }
 
                 StartCoroutine(PlayAttackParticle());
@@ -124,13 +125,13 @@ public class ZahakAI : MonoBehaviour
         }
     }
     /// <summary>
-    /// Two particle prefabs are possible: Particle1 when y is 0, Particle2 otherwise, and neither
-    /// once the boss is dead.
+    /// Two particle prefabs are possible: Particle1 when attack1Started is 0, Particle2 otherwise,
+    /// and neither once the boss is dead.
     /// </summary>
     IEnumerator PlayAttackParticle()
     {
         yield return new WaitForSeconds(2.2f);
-        if(y==0 && CanAttack)
+        if(attack1Started==0 && CanAttack)
         {
             Instantiate(Particle1Prefab, PlayerTarget.transform.position, Quaternion.identity);
         }
@@ -178,9 +179,9 @@ public class ZahakAI : MonoBehaviour
         if (Other.gameObject.tag == "Player")
         {
             Triggered = true;
-            x = Random.Range(0, 10);
+            attackRoll = Random.Range(0, 10);
             
-            if(x<5)
+            if(attackRoll<5)
             {
                 Anim.SetBool("CanAttack1",true);
                 StartCoroutine(ResetAttack1());

@@ -18,7 +18,7 @@ public class ZahakCinematicLevel_2 : MonoBehaviour
     Animator Anim;
     public GameObject Particle1;
     public GameObject Particle2;
-    GameObject PP;
+    GameObject SpawnedPlayer;
     public GameObject TransitionWindow;
     // Start is called before the first frame update
     void Start()
@@ -28,8 +28,9 @@ public class ZahakCinematicLevel_2 : MonoBehaviour
         Dis3.SetActive(false);
         Cam2.SetActive(true);
         Anim = GetComponent<Animator>();
-        // PP is the spawned player instance. StartParticle2 hides it when the second effect plays.
-        PP = Instantiate(PlayerPrefab, PlayerPos.transform.position,Quaternion.identity);
+        // SpawnedPlayer is the spawned player instance. StartParticle2 hides it when the second
+        // effect plays.
+        SpawnedPlayer = Instantiate(PlayerPrefab, PlayerPos.transform.position,Quaternion.identity);
     }
 
     // Update is called once per frame
@@ -56,7 +57,7 @@ public class ZahakCinematicLevel_2 : MonoBehaviour
     {
         yield return new WaitForSeconds(1);
         Particle2.SetActive(true);
-        PP.SetActive(false);
+        SpawnedPlayer.SetActive(false);
         Particle1.SetActive(false);
         StartCoroutine(StopParticle2());
     }
