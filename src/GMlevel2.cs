@@ -26,10 +26,10 @@ public class GMlevel2 : MonoBehaviour {
 	ButtonsScript BScript;
 	public GameObject ButtonScriptGameobject;
 	
-	int x;
-	int y;
-	int z;
-	int a;
+	int enemyCount;
+	int vulkanCount;
+	int geopardoCount;
+	int dazbogCount;
 	bool cinematicStarted;
 	// Use this for initialization
 	void Start () 
@@ -72,33 +72,33 @@ public class GMlevel2 : MonoBehaviour {
 		GeopardoObject = GameObject.FindGameObjectsWithTag("Geopardo");
 		
 		//LENGTH OF EACH RESPECTIVE OBJECTS
-		z = GeopardoObject.Length;
-		x = EnemyObject.Length;
-		y = vulcanObject.Length;
-		a = DazbogObject.Length;
+		geopardoCount = GeopardoObject.Length;
+		enemyCount = EnemyObject.Length;
+		vulkanCount = vulcanObject.Length;
+		dazbogCount = DazbogObject.Length;
 		
 		//IF ALL VULKAN ARE DEAD
-		if(y <= 0)
+		if(vulkanCount <= 0)
 		{
 			Barrier3.SetActive(false);
 		}
-		//IF X COUNT BECOMES LESS THAN 28 ENEMY
-		if(x <= 28)
+		//IF ENEMY COUNT BECOMES LESS THAN 28 ENEMY
+		if(enemyCount <= 28)
 		{
 			//KILL Barrier
 			Barrier1.SetActive(false);
 		}
 		//IF COUNT LEFT IS 21
-		if(x <= 21)
+		if(enemyCount <= 21)
 		{
 			//KILL THE OTHER
 			Barrier2.SetActive(false);
 		}
 		//IF ENEMY COUNT LESS THAN 8
-		if(x <= 8)
+		if(enemyCount <= 8)
 		{
 			//IF GEOPEARDO LEFT COUNT IS LESS
-			if(z <= 0)
+			if(geopardoCount <= 0)
 			{
 				//LAST BARRIER TOO
 				Barrier4.SetActive(false);
@@ -106,7 +106,7 @@ public class GMlevel2 : MonoBehaviour {
 			
 		}
 		//IF ALL ENEMY DEAD, ONCE
-		if(x <= 0 && GameObject.FindGameObjectWithTag("Dazbog") != null && !cinematicStarted)
+		if(enemyCount <= 0 && GameObject.FindGameObjectWithTag("Dazbog") != null && !cinematicStarted)
 		{
 			cinematicStarted = true;
 			//START CINEMATIC
@@ -115,7 +115,7 @@ public class GMlevel2 : MonoBehaviour {
 			StartCoroutine(ResetCamera());
 		}
 		//IF DAZBOD COUNT IS 0
-		if(a <= 0)
+		if(dazbogCount <= 0)
 		{
 			//DEACTIVATE BARRIER LAST ONE
 			StageBarrier.SetActive(false);
