@@ -82,7 +82,7 @@ public class GMlevel2 : MonoBehaviour {
 		{
 			Barrier3.SetActive(false);
 		}
-		//IF ENEMY COUNT BECOMES LESS THAN 28 ENEMY
+		//IF ENEMY COUNT BECOMES LESS THAN 28
 		if(enemyCount <= 28)
 		{
 			//KILL Barrier

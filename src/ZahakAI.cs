@@ -93,8 +93,8 @@ public class ZahakAI : MonoBehaviour
 
                 pAttributes.TakeDamageFromBoss();
                 // attack1Started records which attack started: 1 for Attack1, 0 for Attack2.
-                // PlayAttackParticle reads it 2.2 s later, so a newer attack in that
-                // window overwrites it.
+                // PlayAttackParticle reads it 2.2 s later, so a newer attack in that window
+                // overwrites it.
                 if (Anim.GetCurrentAnimatorStateInfo(0).IsName("Attack1"))
                 {
                     attack1Started = 1;
